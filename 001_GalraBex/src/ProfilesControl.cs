@@ -723,6 +723,7 @@ namespace GalraBex
                     // was saved just before. ToControls then shows those defaults, and the profile
                     // is saved before it is added to the list.
                     processor = new SBCProcessor();
+                    splitPages1.Processor = processor;
 
                     crtProfile = nf.NewName;
 

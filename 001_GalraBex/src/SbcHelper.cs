@@ -523,7 +523,7 @@ namespace GalraBex
 				{
 					template.OutputFolder = Path.GetTempPath().TrimEnd('\\');
 				}
-				string outputFolder = sbcRunner.MatchTemplate(engine, pageSizes, template, ref error, -1, key.Value);
+				string outputFolder = skipConditions ? (template.OutputFolder.Length == 0 ? " " : template.OutputFolder) : sbcRunner.MatchTemplate(engine, pageSizes, template, ref error, -1, key.Value);
 				result[1] = key.Key;
 				result[2] = key.Value;
 				if (outputFolder.Length <= 0)
@@ -549,7 +549,7 @@ namespace GalraBex
 						foreach (KeyValuePair<string, string> otherKey in runnerTemplates.Keys)
 						{
 							RunnerTemplate otherTemplate = runnerTemplates[otherKey];
-							if (sbcRunner.MatchTemplate(engine, pageSizes, otherTemplate, ref error, i, otherKey.Value).Trim().Length <= 0)
+							if (!skipConditions && sbcRunner.MatchTemplate(engine, pageSizes, otherTemplate, ref error, i, otherKey.Value).Trim().Length <= 0)
 							{
 								continue;
 							}

@@ -269,10 +269,10 @@ namespace GalraBex
         /// <param name="rt">The template.</param>
         /// <param name="ra">The area.</param>
         /// <param name="pages">Array of page numbers for the pages used to create the doc.</param>
-        /// <param name="notAllowed">Determines if certain unicode characrers are replaced.</param>
+        /// <param name="html">Determines if certain unicode characrers are replaced.</param>
         /// <param name="p0">Used for updating split field in user dialog of Single option.</param>
         /// <returns>The new string with the replaced results.</returns>
-        public string ReplaceField(string val, RunnerTemplate rt, RunnerArea ra, int[] pages, bool notAllowed, int p0, int index = -1)
+        public string ReplaceField(string val, RunnerTemplate rt, RunnerArea ra, int[] pages, bool html, int p0 = 1, int index = -1)
         {
             BarcodeResults br = BarcodeResults.Empty;
             int page = 0;
@@ -305,7 +305,7 @@ namespace GalraBex
                 val = val.Replace(par, text);
                 par = "%AREA-" + ra.Name + "-bc_processed%";
                 text = TrimField(text, rt, ra);
-                if (notAllowed)
+                if (html)
                 {
                     text = SbcHelper.ReplaceNotAllowed(text);
                 }
@@ -353,7 +353,7 @@ namespace GalraBex
                 // With an index, the bare %AREA-name% token still gets every read joined, not just
                 // the indexed one.
                 string text = br.GetText(index);
-                if (notAllowed)
+                if (html)
                 {
                     text = SbcHelper.ReplaceNotAllowed(text);
                 }
@@ -361,7 +361,7 @@ namespace GalraBex
                 val = val.Replace(par, text);
                 par = "%AREA-" + ra.Name + "-bc_processed%";
                 text = TrimField(text, rt, ra);
-                if (notAllowed)
+                if (html)
                 {
                     text = SbcHelper.ReplaceNotAllowed(text);
                 }

@@ -1,5 +1,5 @@
 using Microsoft.Win32;
-using SpltContent;
+using SplitContent;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Design;

@@ -1022,6 +1022,7 @@ namespace GalraBex
 
         private void MainForm_Load(object sender, EventArgs e)
         {
+            WindowsPosition.RestorePosition("Software\\SplitBarcode", "Editor", this);
             sbcEditor1.Dock = DockStyle.Fill;
             templateControl1.Dock = DockStyle.Fill;
         }

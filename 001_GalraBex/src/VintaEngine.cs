@@ -209,7 +209,7 @@ namespace GalraBex
 					type == BarcodeType.QR;
 		}
 
-        string GetFontFile(string familyName, bool bold, bool italic)
+        static string GetFontFile(string familyName, bool bold, bool italic)
         {
             using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion\Fonts"))
             {
@@ -247,6 +247,19 @@ namespace GalraBex
 			return DrawingFactory.Default.CreateGraphicsPath(new GraphicsPathData(points, types));
 		}
         public void StampDocument(Int32 page, 
+                                String text, String fontName, Single fontSize, RectangleF rect, 
+                                Int32 horzAlignment, Int32 vertAlignment, Single rotation, 
+                                Color foreColor, 
+                                bool outline, bool bold, bool italic, bool underline, bool strikeout, String barcode)
+        {
+            StampDocument(pdf, page, text, fontName, fontSize, rect, horzAlignment, vertAlignment, rotation, foreColor, outline, bold, italic, underline, strikeout, barcode);
+        }
+
+        /// <summary>
+        /// Stamps a text or barcode on page (1-based) of pdf; rect is in millimetres from the
+        /// page's top-left as viewed. A font size of 0 fits the text to rect.
+        /// </summary>
+        internal static void StampDocument(PdfDocument pdf, Int32 page, 
                                 String text, String fontName, Single fontSize, RectangleF rect, 
                                 Int32 horzAlignment, Int32 vertAlignment, Single rotation, 
                                 Color foreColor, 
@@ -386,6 +399,22 @@ namespace GalraBex
                             }
 
                             sfont = pdf.FontManager.CreateSimpleFontFromTrueTypeFont(fontFile);
+
+                            if (fontSize <= 0)
+                            {
+                                // Measured at 100 pt, the block is scaled to fill nine tenths of
+                                // the rectangle's width or height, whichever is reached first.
+                                Single bw = 0;
+                                Single bh = 0;
+                                foreach (StampLine sl in lines)
+                                {
+                                    Single w0, h0;
+                                    gs.MeasureString(sl.text.Length == 0 ? "a" : sl.text, sfont, 100, out w0, out h0);
+                                    bw = Math.Max(bw, w0);
+                                    bh += bh == 0 ? h0 : h0 * 5 / 4;
+                                }
+                                fontSize = 90 * Math.Min(at.Width / bw, at.Height / bh);
+                            }
 
                             for (Int32 i = 0; i < lines.Count; i++)
                             {

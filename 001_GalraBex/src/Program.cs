@@ -1,0 +1,24 @@
+using System;
+using System.Windows.Forms;
+
+namespace GalraBex
+{
+    /// <summary>
+    /// Starts the program: a window holding the profiles panel, which opens the template editor
+    /// itself.
+    /// </summary>
+    static class Program
+    {
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Form main = new Form();
+            main.Text = "GalraBex";
+            main.ClientSize = new System.Drawing.Size(420, 640);
+            main.Controls.Add(new ProfilesControl { Dock = DockStyle.Fill });
+            Application.Run(main);
+        }
+    }
+}
