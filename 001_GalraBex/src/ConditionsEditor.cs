@@ -139,6 +139,8 @@ namespace GalraBex
         public ConditionsEditor()
         {
             InitializeComponent();
+            // Mono does not read a tree node's Name from the resources.
+            treeViewConditions.Nodes[0].Name = "Root";
         }
 
 

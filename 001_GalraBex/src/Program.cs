@@ -16,7 +16,7 @@ namespace GalraBex
             Application.SetCompatibleTextRenderingDefault(false);
             Form main = new Form();
             main.Text = "GalraBex";
-            main.ClientSize = new System.Drawing.Size(420, 640);
+            main.ClientSize = new System.Drawing.Size(520, 640);
             main.Controls.Add(new ProfilesControl { Dock = DockStyle.Fill });
             Application.Run(main);
         }

@@ -1552,10 +1552,9 @@ namespace GalraBex
         {
             decimalSeparator = 0;
             thousandsSeparator = 0;
-            // Substring(0, 2) throws when the culture name is shorter than two characters, which
-            // includes the invariant culture's empty name. Only cultures whose name starts with
-            // "de" get decimal separator 1; every other culture keeps 0.
-            if (System.Threading.Thread.CurrentThread.CurrentCulture.Name.Substring(0, 2) == "de")
+            // Only cultures whose name starts with "de" get decimal separator 1; every other
+            // culture, the invariant one included, keeps 0.
+            if (System.Threading.Thread.CurrentThread.CurrentCulture.Name.StartsWith("de"))
             {
                 decimalSeparator = 1;
             }
