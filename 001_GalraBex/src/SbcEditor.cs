@@ -737,7 +737,7 @@ namespace GalraBex
                 if (TestDelete(template.Condition))
                 {
                     FileContent fc = new FileContent(toolStripTextBoxPdf.Text, pdfStream);
-                    if (toolStripTextBoxPdf.Text.Contains("\\"))
+                    if (toolStripTextBoxPdf.Text.Contains(System.IO.Path.DirectorySeparatorChar.ToString()))
                     {
                         // A path containing a backslash is processed from the file, so the
                         // in-memory copy is not passed.

@@ -258,8 +258,8 @@ namespace GalraBex
 			}
 			try
 			{
-				string fullFolder = Path.GetFullPath(folder).TrimEnd('\\') + "\\";
-				string fullPath = Path.GetFullPath(path).TrimEnd('\\') + "\\";
+				string fullFolder = Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+				string fullPath = Path.GetFullPath(path).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
 				return fullPath.StartsWith(fullFolder, StringComparison.OrdinalIgnoreCase);
 			}
 			catch
@@ -307,7 +307,7 @@ namespace GalraBex
 		private static int GetRelativeIndex(string path)
 		{
 			int index = 0;
-			foreach (string part in path.Split('\\'))
+			foreach (string part in path.Split('\\', Path.DirectorySeparatorChar))
 			{
 				if (part.Contains("%"))
 				{

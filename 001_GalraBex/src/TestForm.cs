@@ -411,7 +411,7 @@ namespace GalraBex
 			// A bare name means the sample came from the editor's stream; it is written to a temp
 			// file named after the text box so the engine has a path. This needs pdfStream to be
 			// non-null.
-			if (!name.Contains(@"\"))
+			if (!name.Contains(Path.DirectorySeparatorChar.ToString()))
 			{
 				temp = Path.GetTempPath() + textBoxPdf.Text + ".pdf";
 				if (File.Exists(temp)) File.Delete(temp);
@@ -420,7 +420,7 @@ namespace GalraBex
 			var fc = new FileContent(pdfStream == null ? temp : textBoxPdf.Text, pdfStream);
 			// A path containing a backslash is read from disk, so the in-memory bytes are dropped
 			// and FileContent holds only the name.
-			if (textBoxPdf.Text.Contains(@"\")) fc.fileData = null;
+			if (textBoxPdf.Text.Contains(Path.DirectorySeparatorChar.ToString())) fc.fileData = null;
 			var layoutName = comboBoxLayout.Text;
 			// Items beginning with "<" stand for the whole-template entry; testing it passes every
 			// other layout name.
@@ -569,14 +569,14 @@ namespace GalraBex
 			buttonCoverage.Enabled = false;
 			string name = textBoxPdf.Text;
 			string temp = "";
-			if (!name.Contains(@"\"))
+			if (!name.Contains(Path.DirectorySeparatorChar.ToString()))
 			{
 				temp = Path.GetTempPath() + textBoxPdf.Text + ".pdf";
 				if (File.Exists(temp)) File.Delete(temp);
 				File.WriteAllBytes(temp, pdfStream.ToArray());
 			}
 			var fc = new FileContent(pdfStream == null ? temp : textBoxPdf.Text, pdfStream);
-			if (textBoxPdf.Text.Contains(@"\")) fc.fileData = null;
+			if (textBoxPdf.Text.Contains(Path.DirectorySeparatorChar.ToString())) fc.fileData = null;
 
 			var ve = new VintaEngine();
 			// Stream data is opened from memory; otherwise the file is opened by path.
