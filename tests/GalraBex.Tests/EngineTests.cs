@@ -35,6 +35,56 @@ namespace GalraBex.Tests
             Assert.Equal("PAGE2-QR", engine.GetText(1, new RectangleF(100, 180, 90, 90), types, 300, "f", false, 25, false).GetText());
             engine.Close();
         }
+        [Fact]
+        public void TellsABlankPageFromAPrintedOne()
+        {
+            string pdf = Temp.Pdf(2, tf => tf.Addbarcode(1, new RectangleF(20, 20, 120, 60), "PRINTED", BarcodeType.QR));
+            VintaEngine engine = new VintaEngine();
+            engine.Open(pdf, false, 30, 5);
+            Assert.False(engine.IsWhitePage(1, 1, false));
+            Assert.True(engine.IsWhitePage(2, 1, false));
+            Assert.True(engine.GetCoverage(1, 1).coverage > 1);
+            Assert.True(engine.GetCoverage(2, 1).detected);
+            engine.Close();
+        }
+
+        [Fact]
+        public void ExtractsPagesToANewFileWithTheTrialStamp()
+        {
+            string pdf = Temp.Pdf(3, tf => tf.Addbarcode(2, new RectangleF(20, 20, 80, 25), "SECOND", BarcodeType.Code128));
+            VintaEngine engine = new VintaEngine();
+            engine.Open(pdf, false, 30, 5);
+            string part = Path.Combine(Temp.Folder(), "part.pdf");
+            engine.ExtractPages(new[] { 2, 3 }, part, false);
+            engine.Close();
+
+            engine.Open(part, false, 30, 5);
+            Assert.Equal(2, engine.PageCount);
+            Assert.Equal("SECOND", engine.GetText(0, new RectangleF(10, 10, 110, 50), new[] { BarcodeType.Code128 }, 300, "f", false, 25, false).GetText());
+            // Only the first page of a part carries the trial stamp.
+            Assert.Contains("DEMO VERSION", engine.Document.Pages[0].TextRegion.TextContent);
+            Assert.DoesNotContain("DEMO", engine.Document.Pages[1].TextRegion.TextContent);
+            engine.Close();
+        }
+
+        [Fact]
+        public void StampsTextAndABarcodeThatReadBack()
+        {
+            string pdf = Temp.Pdf(1, tf => { });
+            VintaEngine engine = new VintaEngine();
+            engine.Open(pdf, false, 30, 5);
+            engine.StampDocument(1, "Stamped 42", "Arial", 14, new RectangleF(20, 100, 120, 20), 0, 0, 30, Color.Black, false, true, false, true, false, "");
+            engine.StampDocument(1, "BC-123", "Arial", 0, new RectangleF(20, 200, 100, 20), 1, 1, 0, Color.Black, false, false, false, false, false, "Code128");
+            string stamped = Path.Combine(Temp.Folder(), "stamped.pdf");
+            Assert.True(engine.Save(stamped, 30, 5));
+            engine.Close();
+
+            engine.Open(stamped, false, 30, 5);
+            Assert.Contains("Stamped 42", engine.Document.Pages[0].TextRegion.TextContent);
+            Assert.Equal("BC-123", engine.GetText(0, new RectangleF(10, 190, 120, 40), new[] { BarcodeType.Code128 }, 300, "f", false, 25, false).GetText());
+            Assert.False(engine.IsWhitePage(1, 0.01f, false));
+            engine.Close();
+        }
     }
 
     static class Temp

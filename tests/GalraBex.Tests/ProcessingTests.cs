@@ -13,6 +13,9 @@ namespace GalraBex.Tests
     /// </summary>
     public class ProcessingTests
     {
+        /// <summary>Without a licence every 14th value is replaced by this.</summary>
+        internal const string Demo = "DEMO VERSION";
+
         internal static SbcTemplate Template(string output, params string[] fields)
         {
             SbcTemplate t = new SbcTemplate();
@@ -53,6 +56,36 @@ namespace GalraBex.Tests
             engine.Open(written, false, 30, 5);
             Assert.Contains("DEMO VERSION", engine.Document.Pages[0].TextRegion.TextContent);
             engine.Close();
+        }
+
+        [Fact]
+        public void ReplacesEveryFourteenthValueInTrial()
+        {
+            string output = Temp.Folder();
+            string[] names = new string[14];
+            for (int i = 0; i < 14; i++)
+            {
+                names[i] = "F" + i;
+            }
+            SbcTemplate t = Template(output, names);
+            string pdf = Temp.Pdf(1, tf =>
+            {
+                for (int i = 0; i < 14; i++)
+                {
+                    t.Layouts[0].GetArea(names[i]).Rect = new RectangleF(0.3f, (8 + 20 * i) / 25.4f, 4.5f, 16 / 25.4f);
+                    tf.Addbarcode(1, new RectangleF(10, 9 + 20 * i, 90, 14), "V" + i, BarcodeType.Code128);
+                }
+            });
+            t.FileName = "trial";
+            t.Save(null, false);
+            SBCProcessor processor = new SBCProcessor();
+            processor.Templates.Add(new KeyValuePair<string, string>(t.Name, "L1"));
+
+            Assert.True(processor.ProcessFile(pdf).Success);
+
+            string xml = File.ReadAllText(Path.Combine(output, "trial.xml"));
+            Assert.Equal(1, xml.Split(new[] { "read=\"" + Demo + "\"" }, StringSplitOptions.None).Length - 1);
+            Assert.Equal(13, xml.Split(new[] { "read=\"V" }, StringSplitOptions.None).Length - 1);
         }
     }
 }
