@@ -89,9 +89,25 @@ namespace GalraBex.Tests
 
     static class Temp
     {
+        static readonly string Root = Path.Combine(Path.GetTempPath(), "GalraBexTests");
+
+        static Temp()
+        {
+            // Templates and profiles live in the program's shared folder: the tests' own go
+            // when the tests end.
+            AppDomain.CurrentDomain.DomainUnload += (s, e) =>
+            {
+                foreach (string f in Directory.GetFiles(SbcTemplate.GetFolder(), "test-*"))
+                {
+                    File.Delete(f);
+                }
+                Directory.Delete(Root, true);
+            };
+        }
+
         public static string Folder()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "GalraBexTests", Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(Root, Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             return dir;
         }

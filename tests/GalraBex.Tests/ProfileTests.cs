@@ -16,7 +16,7 @@ namespace GalraBex.Tests
     {
         static string Unique(string name)
         {
-            return name + " " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            return "test-" + name + " " + Guid.NewGuid().ToString("N").Substring(0, 8);
         }
 
         [Fact]
