@@ -266,10 +266,17 @@ namespace GalraBex
             // The label is offered to the editor while it is dragged over the page, so the drag
             // goes on with the new area under the mouse.
             listBoxAreas.Cursor = Cursors.Hand;
+            // The list lets go of the mouse, so that the button press the editor sends after
+            // placing the area reaches the page.
+            listBoxAreas.Capture = false;
             if (Place(Cursor.Position, dragging, false))
             {
                 dragging = "";
                 listBoxAreas.Cursor = Cursors.Default;
+            }
+            else
+            {
+                listBoxAreas.Capture = true;
             }
         }
 
@@ -341,7 +348,10 @@ namespace GalraBex
             {
                 if (dv.ShowDialog(this) == DialogResult.OK && dv.GetValue() != fl.Value)
                 {
+                    // The runner takes the area's value as its default text, and the field's
+                    // value for the layout when the area is not placed.
                     fl.Value = dv.GetValue();
+                    GetField(name).SetLayoutValue(layout.Name, dv.GetValue());
                     if (SetDirty != null)
                     {
                         SetDirty();

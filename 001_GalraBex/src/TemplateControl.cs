@@ -900,8 +900,9 @@ namespace GalraBex
             // The flag stays set while the boxes are checked in code, so ItemCheck does not
             // overwrite the entry's codes.
             skipCheckEvent = true;
-            // With no fields, the boxes fall back to the cleared default.
-            if (comboBoxBc.Items.Count==0)
+            // With no field selected (no fields, or the selected one just removed, which Mono
+            // reports as a change), the boxes fall back to the cleared default.
+            if (comboBoxBc.SelectedItem==null)
             {
                 ClearBarcodes();
             }

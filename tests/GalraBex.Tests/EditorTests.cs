@@ -1,0 +1,277 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+using GalraBex;
+using Vintasoft.Barcode;
+using Vintasoft.Imaging.UI;
+using Xunit;
+
+namespace GalraBex.Tests
+{
+    /// <summary>
+    /// The template editor and the profiles panel, driven in code as a person uses them.
+    /// </summary>
+    public class EditorTests
+    {
+        [DllImport("libuser32.so")]
+        static extern void mouse_event(uint flags, uint dx, uint dy, uint data, UIntPtr extra);
+
+        static T Field<T>(object o, string name)
+        {
+            return FormTests.Field<T>(o, name);
+        }
+
+        static object Call(object o, string method, params object[] args)
+        {
+            return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        static void Pump(int ms = 400)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        /// <summary>Runs act on the next form of type T that is shown (a modal dialog).</summary>
+        static void WhenShown<T>(Action<T> act) where T : Form
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f is T && f.Visible)
+                    {
+                        timer.Stop();
+                        timer.Dispose();
+                        act((T)f);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        static SbcTemplate Prototype(params string[] fields)
+        {
+            SbcTemplate t = ProcessingTests.Template(Temp.Folder(), fields);
+            string pdf = Temp.Pdf(1, tf => tf.Addbarcode(1, new RectangleF(20, 20, 80, 25), "INV-0042", BarcodeType.Code128));
+            t.Layouts[0].Prototype = pdf;
+            t.Layouts[0].PrototypeData = File.ReadAllBytes(pdf);
+            for (int i = 1; i < fields.Length; i++)
+            {
+                SbcFieldLayout fl = t.Layouts[0].GetArea(fields[i]);
+                fl.Page = 0;
+                fl.Rect = RectangleF.Empty;
+            }
+            t.Save(null, false);
+            return t;
+        }
+
+        static TemplatesForm Open(string template, string layout)
+        {
+            TemplatesForm form = new TemplatesForm(template, layout);
+            form.Show();
+            Pump();
+            return form;
+        }
+
+        [Fact]
+        public void PlacesFieldsFromTheListAndByDraggingAndShowsAreaInfo()
+        {
+            SbcTemplate t = Prototype("Invoice", "Customer", "Total");
+            using (TemplatesForm form = Open(t.Name, "L1"))
+            {
+                SbcEditor editor = Field<SbcEditor>(form, "sbcEditor1");
+                AreasControl areas = Field<AreasControl>(editor, "areasControl1");
+                SbcLayout layout = Field<SbcLayout>(editor, "layout");
+                ListBox list = Field<ListBox>(areas, "listBoxAreas");
+                Assert.Equal(new object[] { "Customer", "Total" }, list.Items.Cast<object>());
+
+                // From the menu: the area goes to the middle of the page shown.
+                Assert.True((bool)Call(areas, "Place", Point.Empty, "Customer", true));
+                Assert.Equal(1, layout.GetArea("Customer").Page);
+                Assert.True(layout.GetArea("Customer").Rect.Width > 0);
+                Assert.Equal(new object[] { "Total" }, list.Items.Cast<object>());
+
+                // By dragging: the label is pressed and the mouse moves over the page.
+                ImageViewer viewer = Field<ImageViewer>(editor, "imageViewer1");
+                Point target = viewer.PointToScreen(new Point(viewer.Width / 3, viewer.Height / 4));
+                Cursor.Position = target;
+                Rectangle item = list.GetItemRectangle(0);
+                Call(areas, "listBoxAreas_MouseDown", list, new MouseEventArgs(MouseButtons.Left, 1, item.X + 5, item.Y + 5, 0));
+                Point over = list.PointToClient(target);
+                Call(areas, "listBoxAreas_MouseMove", list, new MouseEventArgs(MouseButtons.Left, 0, over.X, over.Y, 0));
+                Pump();
+                // The editor has pressed the button again over the page; letting go ends the drag.
+                mouse_event(4, 0, 0, 0, UIntPtr.Zero);
+                Pump();
+                SbcFieldLayout total = layout.GetArea("Total");
+                Assert.Equal(1, total.Page);
+                Assert.Empty(list.Items);
+                // The 100 x 20 pt area is centred where the mouse is.
+                PointF image = viewer.PointToImageF(viewer.PointToClient(target));
+                Assert.Equal(image.X / 96f, total.Rect.X + total.Rect.Width / 2, 1);
+
+                string[] info = null;
+                WhenShown<AreaSettings>(f =>
+                {
+                    info = new[] { f.Page, f.Cat };
+                    f.Close();
+                });
+                Field<ToolStripButton>(editor, "toolStripButtonAreaSettings").PerformClick();
+                Assert.Equal(new[] { "1", t.Name }, info);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void UsesAFixedValueForTheLayoutInATestRun()
+        {
+            SbcTemplate t = Prototype("Invoice", "Customer");
+            using (TemplatesForm form = Open(t.Name, "L1"))
+            {
+                SbcEditor editor = Field<SbcEditor>(form, "sbcEditor1");
+                AreasControl areas = Field<AreasControl>(editor, "areasControl1");
+                Field<ContextMenuStrip>(areas, "contextMenuStripArea").Tag = "Customer";
+                WhenShown<DefVal>(d =>
+                {
+                    Field<TextBox>(d, "textBoxVal").Text = "ACME %LAYOUT%";
+                    Field<Button>(d, "buttonOk").PerformClick();
+                });
+                Call(areas, "valueToolStripMenuItem_Click", null, EventArgs.Empty);
+
+                TestResult r = editor.Test(new FileContent(t.Layouts[0].Prototype, null), SBCProcessor.TemplatesFolder, false, new[] { "L1" }, form, false);
+
+                Assert.Equal("ACME L1", r.GetPage(1).FindTriade("Customer").TestText);
+                Assert.Equal("INV-0042", r.GetPage(1).FindTriade("Invoice").TestText);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void ChoosesTheColourOfAStamp()
+        {
+            SbcTemplate t = ProcessingTests.Template(Temp.Folder(), "Invoice");
+            SbcField stamp = t.CreateField("Stamp");
+            stamp.StampType = true;
+            t.AddField(stamp);
+            t.Save(null, false);
+            using (TemplatesForm form = Open(t.Name, ""))
+            {
+                TemplateControl control = Field<TemplateControl>(form, "templateControl1");
+                ListBox fields = Field<ListBox>(control, "listBoxFields");
+                fields.SelectedIndex = fields.Items.Cast<SbcField>().ToList().FindIndex(f => f.Name == "Stamp");
+                Pump(100);
+                ColorComboBox colours = Field<ColorComboBox>(Field<StampProps>(control, "stampProps1"), "colorComboBoxStampColor");
+                colours.SelectedItem = Color.FromArgb(255, 0, 128, 0);
+                form.Close();
+            }
+            SbcTemplate back = new SbcTemplate();
+            back.Load(t.Name, "");
+            Assert.Equal(Color.Green.ToArgb(), back.GetFields(false, true)[0].StampForeColor.ToArgb());
+        }
+
+        [Fact]
+        public void KeepsTheOrderAndSelectionOfTheTemplateTree()
+        {
+            SbcTemplate a = ProcessingTests.Template(Temp.Folder(), "A");
+            SbcTemplate b = ProcessingTests.Template(Temp.Folder(), "B");
+            a.Save(null, false);
+            b.Save(null, false);
+            string[] order;
+            using (TemplatesForm form = Open("", ""))
+            {
+                TreeView tree = Field<TreeView>(form, "treeView1");
+                TreeNode nb = tree.Nodes.Cast<TreeNode>().First(n => n.Text == b.Name);
+                tree.SelectedNode = nb;
+                while (nb.Index > 0)
+                {
+                    Call(form, "moveUpToolStripMenuItem_Click", null, EventArgs.Empty);
+                }
+                order = tree.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
+                form.Close();
+            }
+            using (TemplatesForm form = Open("", ""))
+            {
+                TreeView tree = Field<TreeView>(form, "treeView1");
+                Assert.Equal(order, tree.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+                Assert.Equal(b.Name, tree.SelectedNode.Text);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void CopiesALayoutToAnotherTemplate()
+        {
+            SbcTemplate a = ProcessingTests.Template(Temp.Folder(), "A");
+            SbcTemplate b = ProcessingTests.Template(Temp.Folder(), "A");
+            b.Layouts[0].Name = "Other";
+            a.Save(null, false);
+            b.Save(null, false);
+            using (TemplatesForm form = Open(a.Name, "L1"))
+            {
+                WhenShown<SelectTemplateForLayout>(d =>
+                {
+                    ListBox list = Field<ListBox>(d, "listBoxTemplates");
+                    list.SelectedItem = b.Name;
+                    Field<Button>(d, "buttonOk").PerformClick();
+                });
+                Call(form, "toolStripButtonCopy2Template_Click", null, EventArgs.Empty);
+                form.Close();
+            }
+            SbcTemplate back = new SbcTemplate();
+            back.Load(b.Name, "");
+            Assert.Equal(new[] { "Other", "L1" }, back.Layouts.Select(l => l.Name).ToArray());
+        }
+
+        [Fact]
+        public void NamesANewProfileAndPicksProfilesFromAPackage()
+        {
+            string name = "test-New " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            using (Form host = new Form())
+            {
+                ProfilesControl profiles = new ProfilesControl { Dock = DockStyle.Fill };
+                host.Controls.Add(profiles);
+                host.Show();
+                Pump();
+                // An existing name is refused, a new one is taken.
+                WhenShown<Name>(d =>
+                {
+                    Field<TextBox>(d, "textBoxName").Text = "default";
+                    Assert.False(Field<Button>(d, "buttonOk").Enabled);
+                    Field<TextBox>(d, "textBoxName").Text = name;
+                    Field<Button>(d, "buttonOk").PerformClick();
+                });
+                Call(profiles, "toolStripButtonNew_Click", null, EventArgs.Empty);
+                Assert.Equal(name, profiles.GetCurrentProfile());
+                SBCProcessor processor = profiles.GetProcessor();
+                Assert.Contains(name, processor.GetProfiles());
+
+                string package = Path.Combine(Temp.Folder(), "p.psbx");
+                processor.Export(new[] { name, "default" }, package);
+                processor.DeleteProfile(name);
+                using (ProfilesForm picker = new ProfilesForm())
+                {
+                    picker.SetProfiles(processor.GetFilesFromPsbx(package));
+                    Field<CheckedListBox>(picker, "checkedListBoxProfiles").SetItemChecked(1, false);
+                    Assert.Equal(new[] { name }, picker.GetProfiles());
+                    processor.Import(package, picker.GetProfiles());
+                }
+                Assert.Contains(name, processor.GetProfiles());
+                processor.DeleteProfile(name);
+                host.Close();
+            }
+        }
+    }
+}
