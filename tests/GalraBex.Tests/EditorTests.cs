@@ -257,6 +257,8 @@ namespace GalraBex.Tests
                 Assert.Equal(name, profiles.GetCurrentProfile());
                 SBCProcessor processor = profiles.GetProcessor();
                 Assert.Contains(name, processor.GetProfiles());
+                SplitPages split = Field<SplitPages>(profiles, "splitPages1");
+                Assert.Same(processor, typeof(SplitPages).GetProperty("Processor").GetValue(split, null));
 
                 string package = Path.Combine(Temp.Folder(), "p.psbx");
                 processor.Export(new[] { name, "default" }, package);
@@ -270,6 +272,43 @@ namespace GalraBex.Tests
                 }
                 Assert.Contains(name, processor.GetProfiles());
                 processor.DeleteProfile(name);
+                host.Close();
+            }
+        }
+    
+        [Fact]
+        public void ProcessesPdfFilesDroppedOnThePanel()
+        {
+            string output = Temp.Folder();
+            SbcTemplate t = ProcessingTests.Template(output, "Invoice");
+            t.Save(null, false);
+            string pdf = Temp.Pdf(1, tf => tf.Addbarcode(1, new RectangleF(20, 20, 80, 25), "DROP-1", BarcodeType.Code128));
+            using (Form host = new Form())
+            {
+                ProfilesControl profiles = new ProfilesControl { Dock = DockStyle.Fill };
+                List<string> info = new List<string>();
+                profiles.Info += text => info.Add(text);
+                host.Controls.Add(profiles);
+                host.Show();
+                Pump();
+                profiles.SetCurrentProfile("default");
+                // A click on the layout's check box ticks it for the profile.
+                TreeView tree = Field<TreeView>(profiles, "treeViewTemplates");
+                tree.Nodes.Cast<TreeNode>().First(n => n.Text == t.Name).Nodes[0].StateImageIndex = 1;
+
+                Label drop = Field<Label>(profiles, "labelDrop");
+                DataObject data = new DataObject(DataFormats.FileDrop, new[] { pdf, Path.ChangeExtension(pdf, "txt") });
+                Call(profiles, "labelDrop_DragDrop", drop, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                DateTime end = DateTime.Now.AddSeconds(20);
+                while (!info.Any(l => l.StartsWith("Processed in")) && DateTime.Now < end)
+                {
+                    Pump(100);
+                }
+
+                Assert.Contains("\tProcessing status: success", info);
+                Assert.Contains("\t" + Path.Combine(output, "DROP-1.pdf"), info);
+                Assert.Contains("Processed in", Field<TextBox>(profiles, "textBoxResults").Text);
+                Assert.True(File.Exists(Path.Combine(output, "DROP-1.pdf")));
                 host.Close();
             }
         }
