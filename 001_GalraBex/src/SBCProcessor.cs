@@ -252,7 +252,7 @@ namespace GalraBex
         public void Export(string[] profileNames, string psbxPath)
         {
             HashSet<string> added = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-            using (ZipStorer zip = ZipStorer.Create(psbxPath, "SplitBarcode profiles"))
+            using (ZipStorer zip = ZipStorer.Create(psbxPath, "profiles"))
             {
                 foreach (string name in profileNames)
                 {

@@ -100,11 +100,11 @@ namespace GalraBex.Tests
             b.Save(null, false);
             string archive = Path.Combine(Temp.Folder(), "all.sbcx");
             // What TemplatesForm's export to one file writes.
-            using (ZipStorer zip = ZipStorer.Create(archive, "SplitBarcode multitemplate"))
+            using (ZipStorer zip = ZipStorer.Create(archive, "exported multitemplate"))
             {
                 foreach (SbcTemplate t in new[] { a, b })
                 {
-                    zip.AddFile(ZipStorer.Compression.Deflate, SbcTemplate.GetFolder() + t.Name + ".sbcx", t.Name, "SplitBarcode template");
+                    zip.AddFile(ZipStorer.Compression.Deflate, SbcTemplate.GetFolder() + t.Name + ".sbcx", t.Name, "template");
                 }
             }
             File.Delete(SbcTemplate.GetFolder() + a.Name + ".sbcx");
