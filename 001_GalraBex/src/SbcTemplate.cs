@@ -359,10 +359,11 @@ namespace GalraBex
         /// <returns>Appened path</returns>
         public static string ZipPath(string path)
         {
-            // This turns an absolute Windows path into a relative zip entry name. For example,
-            // "C:\data\t.sbc" becomes "data/t.sbc". Dropping the drive skips the colon plus one
-            // character, so the path is assumed to have a separator right after the colon.
-            path = path.TrimStart('\\');
+            // This turns an absolute path into a relative zip entry name. For example,
+            // "C:\data\t.sbc" becomes "data/t.sbc" and "/data/t.sbc" becomes "data/t.sbc".
+            // Dropping the drive skips the colon plus one character, so the path is assumed to
+            // have a separator right after the colon.
+            path = path.TrimStart('\\', '/');
 
             var dri = path.IndexOf(':');
             if (dri >= 0)

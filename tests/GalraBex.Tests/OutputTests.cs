@@ -121,5 +121,21 @@ namespace GalraBex.Tests
             Assert.Equal("B", back.GetFields(true, false)[0].Name);
             Assert.True(File.Exists(SbcTemplate.GetFolder() + a.Name + ".sbcx"));
         }
+    
+        [Fact]
+        public void KeepsALayoutPrototypeInsideTheTemplateFile()
+        {
+            SbcTemplate t = ProcessingTests.Template(Temp.Folder(), "A");
+            string pdf = Temp.Pdf(1, tf => { });
+            byte[] data = File.ReadAllBytes(pdf);
+            t.Layouts[0].Prototype = pdf;
+            t.Layouts[0].PrototypeData = data;
+            t.Save(null, false);
+            File.Delete(pdf);
+
+            SbcTemplate back = new SbcTemplate();
+            Assert.Equal("", back.Load(t.Name, ""));
+            Assert.Equal(data, back.Layouts[0].PrototypeData);
+        }
     }
 }
