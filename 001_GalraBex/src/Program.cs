@@ -13,7 +13,6 @@ namespace GalraBex
         static void Main()
         {
             Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
             Form main = new Form();
             main.Text = "GalraBex";
             main.ClientSize = new System.Drawing.Size(520, 640);
