@@ -160,6 +160,29 @@ namespace GalraBex.Tests
         }
 
         [Fact]
+        public void TestsAllLayoutsFromTheTestForm()
+        {
+            SbcTemplate t = Prototype("Invoice");
+            using (TemplatesForm form = Open(t.Name, "L1"))
+            {
+                SbcEditor editor = Field<SbcEditor>(form, "sbcEditor1");
+                Field<ToolStripButton>(editor, "toolStripButtonTest").PerformClick();
+                TestForm test = Field<TestForm>(editor, "testForm");
+                Pump(200);
+                ComboBox layouts = Field<ComboBox>(test, "comboBoxLayout");
+                layouts.SelectedIndex = 0;
+                Field<Button>(test, "buttonTest").PerformClick();
+
+                TestResult r = Field<TestResult>(test, "testResult");
+                Assert.True(r.Match);
+                Assert.Equal("L1", r.Layout);
+                Assert.True(Field<Label>(test, "labelMatch").Visible);
+                test.HideTest();
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void ChoosesTheColourOfAStamp()
         {
             SbcTemplate t = ProcessingTests.Template(Temp.Folder(), "Invoice");
