@@ -145,7 +145,7 @@ namespace GalraBex
             {
                 return false;
             }
-            ImageViewer viewer = FindViewer(Parent);
+            ImageViewer viewer = FindViewer();
             if (viewer != null)
             {
                 for (int i = 0; i < viewer.Images.Count; i++)
@@ -195,12 +195,18 @@ namespace GalraBex
         /// <summary>
         /// The prototype viewer next to this control, in the same editor.
         /// </summary>
-        ImageViewer FindViewer(Control c)
+        ImageViewer FindViewer()
         {
-            if (c == null)
+            Control editor = this;
+            while (editor != null && !(editor is SbcEditor))
             {
-                return null;
+                editor = editor.Parent;
             }
+            return editor == null ? null : FindViewer(editor);
+        }
+
+        static ImageViewer FindViewer(Control c)
+        {
             if (c is ImageViewer)
             {
                 return (ImageViewer)c;
@@ -213,7 +219,7 @@ namespace GalraBex
                     return v;
                 }
             }
-            return c is SbcEditor ? null : FindViewer(c.Parent == null ? null : c.Parent);
+            return null;
         }
 
         string ItemAt(Point p)

@@ -104,9 +104,8 @@ namespace GalraBex
         /// </summary>
         public void LoadProfile(string name)
         {
-            SBCProcessor defaults = new SBCProcessor();
-            templates = defaults.templates;
-            contentSplit = defaults.contentSplit;
+            templates = new List<KeyValuePair<string, string>>();
+            contentSplit = new SplitContent.ContentSplit();
             ContentSplit = UseAllLayouts = IgnoreConditions = false;
             XmlDocument xd = new MyXmlDocument();
             if (name.Length == 0)

@@ -559,7 +559,6 @@ namespace Vintasoft.Imaging.Pdf.Drawing
         XGraphics g;
         readonly Stack<XGraphicsState> states = new Stack<XGraphicsState>();
         PdfPen pen;
-        TextRenderingMode mode = TextRenderingMode.FillText;
 
         internal PdfGraphics(PdfPage page)
         {
@@ -594,7 +593,7 @@ namespace Vintasoft.Imaging.Pdf.Drawing
             height = (float)s.Height;
         }
 
-        public void SetTextRenderingMode(TextRenderingMode mode) { this.mode = mode; }
+        public void SetTextRenderingMode(TextRenderingMode mode) { }
         public void SetPen(PdfPen pen) { this.pen = pen; }
 
         /// <summary>

@@ -131,6 +131,11 @@ namespace GalraBex.Tests
                 });
                 Field<ToolStripButton>(editor, "toolStripButtonAreaSettings").PerformClick();
                 Assert.Equal(new[] { "1", t.Name }, info);
+
+                // Delete takes the focused area off the page and lists its field again.
+                Assert.True(editor.DeleteArea());
+                Assert.Equal(0, total.Page);
+                Assert.Equal(new object[] { "Total" }, list.Items.Cast<object>());
                 form.Close();
             }
         }
