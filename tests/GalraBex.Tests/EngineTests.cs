@@ -93,6 +93,8 @@ namespace GalraBex.Tests
 
         static Temp()
         {
+            // The program makes its shared folder when it starts; on a new machine so do the tests.
+            SbcTemplate.GetTemplates();
             // Templates and profiles live in the program's shared folder: the tests' own go
             // when the tests end.
             AppDomain.CurrentDomain.DomainUnload += (s, e) =>

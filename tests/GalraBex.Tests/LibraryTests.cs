@@ -13,6 +13,7 @@ namespace GalraBex.Tests
         [Fact]
         public void KeepsWatchedFoldersAndThreadsInTheSettingsFile()
         {
+            SbcTemplate.GetTemplates(); // makes the shared folder, as the program's start does
             MdxSettings settings = new MdxSettings();
             settings.Load();
             int threads = settings.Threads;
