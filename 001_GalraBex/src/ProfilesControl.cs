@@ -643,6 +643,12 @@ namespace GalraBex
 
         private void toolStripComboBoxProfiles_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // Mono reports the removal of the selected entry as a change to no selection; the
+            // delete and rename handlers take care of that, so nothing is saved or loaded.
+            if (toolStripComboBoxProfiles.SelectedIndex < 0)
+            {
+                return;
+            }
             // Settings in the controls are first saved under the profile they belong to, then the
             // new selection is loaded. An empty crtProfile skips the save.
             if (crtProfile.Length > 0)

@@ -42,15 +42,18 @@ namespace GalraBex.Tests
             }
         }
 
-        /// <summary>Runs act on the next form of type T that is shown (a modal dialog).</summary>
-        static void WhenShown<T>(Action<T> act) where T : Form
+        /// <summary>
+        /// Runs act on the next form of type T that is shown (a modal dialog), or of the type
+        /// named typeName (Mono's message box).
+        /// </summary>
+        static void WhenShown<T>(Action<T> act, string typeName = null) where T : Form
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms)
                 {
-                    if (f is T && f.Visible)
+                    if (f is T && f.Visible && (typeName == null || f.GetType().Name == typeName))
                     {
                         timer.Stop();
                         timer.Dispose();
@@ -304,6 +307,53 @@ namespace GalraBex.Tests
             }
         }
     
+        [Fact]
+        public void RenamesAndDeletesTheSelectedProfile()
+        {
+            SbcTemplate t = ProcessingTests.Template(Temp.Folder(), "Invoice");
+            t.Save(null, false);
+            string name = "test-Alpha " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string renamed = "test-Beta " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            using (Form host = new Form())
+            {
+                ProfilesControl profiles = new ProfilesControl { Dock = DockStyle.Fill };
+                host.Controls.Add(profiles);
+                host.Show();
+                Pump();
+                WhenShown<Name>(d =>
+                {
+                    Field<TextBox>(d, "textBoxName").Text = name;
+                    Field<Button>(d, "buttonOk").PerformClick();
+                });
+                Call(profiles, "toolStripButtonNew_Click", null, EventArgs.Empty);
+                TreeView tree = Field<TreeView>(profiles, "treeViewTemplates");
+                tree.Nodes.Cast<TreeNode>().First(n => n.Text == t.Name).Nodes[0].StateImageIndex = 1;
+                Field<CheckBox>(profiles, "checkBoxAllLayouts").Checked = true;
+
+                WhenShown<Form>(f => f.DialogResult = DialogResult.Yes, "MessageBoxForm");
+                WhenShown<Name>(d =>
+                {
+                    Field<TextBox>(d, "textBoxName").Text = renamed;
+                    Field<Button>(d, "buttonOk").PerformClick();
+                });
+                Call(profiles, "toolStripButtonRename_Click", null, EventArgs.Empty);
+                SBCProcessor stored = new SBCProcessor();
+                Assert.DoesNotContain(name, stored.GetProfiles());
+                stored.LoadProfile(renamed);
+                Assert.Equal(new[] { new KeyValuePair<string, string>(t.Name, "L1") }, stored.Templates);
+                Assert.True(stored.UseAllLayouts);
+
+                WhenShown<Form>(f => f.DialogResult = DialogResult.Yes, "MessageBoxForm");
+                Call(profiles, "toolStripButtonDelete_Click", null, EventArgs.Empty);
+                Call(profiles, "toolStripButtonRefresh_Click", null, EventArgs.Empty);
+                Assert.DoesNotContain(renamed, stored.GetProfiles());
+                ToolStripComboBox list = Field<ToolStripComboBox>(profiles, "toolStripComboBoxProfiles");
+                Assert.DoesNotContain(renamed, list.Items.Cast<string>());
+                Assert.DoesNotContain(name, list.Items.Cast<string>());
+                host.Close();
+            }
+        }
+
         [Fact]
         public void ProcessesPdfFilesDroppedOnThePanel()
         {
