@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -351,6 +352,43 @@ namespace GalraBex.Tests
                 Assert.DoesNotContain(renamed, list.Items.Cast<string>());
                 Assert.DoesNotContain(name, list.Items.Cast<string>());
                 host.Close();
+            }
+        }
+
+        [Fact]
+        public void RebuildsThePanelInTheLanguageChosenFromItsMenu()
+        {
+            SbcTemplate t = ProcessingTests.Template(Temp.Folder(), "Invoice");
+            t.Save(null, false);
+            string name = "test-Lang " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            SBCProcessor stored = new SBCProcessor();
+            stored.Templates.Add(new KeyValuePair<string, string>(t.Name, "L1"));
+            stored.SaveProfile(name);
+            CultureInfo culture = Thread.CurrentThread.CurrentUICulture;
+            using (Form main = Program.CreateMainWindow())
+            {
+                main.Show();
+                Pump();
+                ProfilesControl profiles = (ProfilesControl)main.Controls[0];
+                profiles.SetCurrentProfile(name);
+                try
+                {
+                    Field<ToolStripMenuItem>(profiles, "dEToolStripMenuItem").PerformClick();
+                    Pump();
+                    ProfilesControl german = (ProfilesControl)main.Controls[0];
+                    Assert.NotSame(profiles, german);
+                    Assert.Equal("Profil:", Field<ToolStripLabel>(german, "toolStripLabel2").Text);
+                    Assert.Equal("Ausgabeordner:", Field<Label>(Field<SplitPages>(german, "splitPages1"), "label2").Text);
+                    Assert.True(Field<ToolStripMenuItem>(german, "dEToolStripMenuItem").Checked);
+                    Assert.Equal(name, german.GetCurrentProfile());
+                    TreeView tree = Field<TreeView>(german, "treeViewTemplates");
+                    Assert.Equal(1, tree.Nodes.Cast<TreeNode>().First(n => n.Text == t.Name).Nodes[0].StateImageIndex);
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentUICulture = culture;
+                }
+                main.Close();
             }
         }
 
