@@ -2518,6 +2518,8 @@ namespace GalraBex
             {
                 annotationTool.PerformSelection(new PdfAnnotationView[] { view });
                 annotationTool.FocusedAnnotationView = view;
+                // The areas list removes this area on Delete, as after a mouse click on it.
+                areasControl1.SelectAnnotation(name);
 
                 if (bringIn)
                 {

@@ -348,7 +348,7 @@ namespace GalraBex
             if ( level == 1 )
             {
                 treeView1.LabelEdit = false;
-                if (e.Label != null)
+                if (e.Label != null && e.Label.Trim().Length > 0)
                 {
                     // The typed name is trimmed, has characters illegal in file names replaced
                     // with '_', and is made unique among the root nodes. Example: "a/b" becomes
@@ -359,14 +359,14 @@ namespace GalraBex
                 // A null label means the edit was abandoned.
                 e.CancelEdit = true;
                 rename = true;
-                // An empty or abandoned label forces a reload instead of a rename.
+                // An empty, blank or abandoned label keeps the old name.
                 ChangeCurrent(e.Node, e.Label == null || e.Label.Length == 0);
                 rename = false;
             }
             else
             {
                 treeView1.LabelEdit = false;
-                if (e.Label != null)
+                if (e.Label != null && e.Label.Trim().Length > 0)
                 {
                     e.Node.Text = MakeUnique(ReplaceNA(e.Label.Trim()), e.Node, true);
                 }
@@ -786,7 +786,7 @@ namespace GalraBex
         {
             if (GetNodeLevel(treeView1.SelectedNode) == 1)
             {
-                if (MessageBox.Show(this, GalraBex.Properties.Resources.delTemplate, GalraBex.Properties.Resources.warning,
+                if (MessageBox.Show(this, string.Format(GalraBex.Properties.Resources.delTemplate, treeView1.SelectedNode.Text), GalraBex.Properties.Resources.warning,
                     MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {
                     CurrentTemplate.Delete();
@@ -1043,7 +1043,7 @@ namespace GalraBex
         {
             if (GetNodeLevel(treeView1.SelectedNode) == 2)
             {
-                if (MessageBox.Show(this, GalraBex.Properties.Resources.delLayout, GalraBex.Properties.Resources.warning,
+                if (MessageBox.Show(this, string.Format(GalraBex.Properties.Resources.delLayout, treeView1.SelectedNode.Text), GalraBex.Properties.Resources.warning,
                     MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {
                     // The parent is selected before the node is removed, so the selection never

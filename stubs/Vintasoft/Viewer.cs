@@ -78,6 +78,13 @@ namespace Vintasoft.Imaging.Pdf.Tree.Annotations
             PdfAnnotation.RaiseChanged();
             return r;
         }
+
+        public new int RemoveAll(Predicate<PdfAnnotation> match)
+        {
+            int r = base.RemoveAll(match);
+            PdfAnnotation.RaiseChanged();
+            return r;
+        }
     }
 }
 
@@ -148,6 +155,12 @@ namespace Vintasoft.Imaging.Pdf.UI.Annotations
 
         public PdfAnnotationTool(bool arg)
         {
+            // An annotation taken off its page stops being the focused one.
+            PdfAnnotation.Changed += (s, e) =>
+            {
+                if (focused != null && (focused.Annotation.Page.Annotations == null || !focused.Annotation.Page.Annotations.Contains(focused.Annotation)))
+                    FocusedAnnotationView = null;
+            };
         }
 
         public event PropertyChangedEventHandler<IInteractionController> ActiveInteractionControllerChanged;

@@ -145,6 +145,82 @@ namespace GalraBex.Tests
         }
 
         [Fact]
+        public void DeletesTheAreaWhoseHandlesShowAndKeepsItOffThePage()
+        {
+            SbcTemplate t = Prototype("Invoice", "Customer", "Total");
+            using (TemplatesForm form = Open(t.Name, "L1"))
+            {
+                SbcEditor editor = Field<SbcEditor>(form, "sbcEditor1");
+                AreasControl areas = Field<AreasControl>(editor, "areasControl1");
+                SbcLayout layout = Field<SbcLayout>(editor, "layout");
+                ListBox list = Field<ListBox>(areas, "listBoxAreas");
+                // A click on the placed area, then another field placed from the menu: the new
+                // area's handles show.
+                ImageViewer viewer = Field<ImageViewer>(editor, "imageViewer1");
+                Cursor.Position = viewer.PointToScreen(Point.Round(viewer.PointToControl(new PointF(2.75f * 96, 1.25f * 96))));
+                mouse_event(2, 0, 0, 0, UIntPtr.Zero);
+                mouse_event(4, 0, 0, 0, UIntPtr.Zero);
+                Pump();
+                Assert.True((bool)Call(areas, "Place", Point.Empty, "Customer", true));
+
+                Assert.True(editor.DeleteArea());
+                Assert.Equal(0, layout.GetArea("Customer").Page);
+                Assert.Equal(1, layout.GetArea("Invoice").Page);
+
+                // Another label pressed: the deleted area does not come back.
+                Rectangle item = list.GetItemRectangle(list.Items.IndexOf("Total"));
+                MouseEventArgs press = new MouseEventArgs(MouseButtons.Left, 1, item.X + 5, item.Y + 5, 0);
+                Call(areas, "listBoxAreas_MouseDown", list, press);
+                Call(areas, "listBoxAreas_MouseUp", list, press);
+                Assert.Equal(0, layout.GetArea("Customer").Page);
+                Assert.Equal(RectangleF.Empty, layout.GetArea("Customer").Rect);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void KeepsANameWhoseLabelIsClearedAndNamesWhatItDeletes()
+        {
+            SbcTemplate t = ProcessingTests.Template(Temp.Folder(), "A");
+            t.Save(null, false);
+            using (TemplatesForm form = Open(t.Name, ""))
+            {
+                TreeView tree = Field<TreeView>(form, "treeView1");
+                TreeNode node = tree.Nodes.Cast<TreeNode>().First(n => n.Text == t.Name);
+                TreeNode layout = node.Nodes[0];
+                // F2 on the node, the label's text replaced, Enter.
+                foreach (KeyValuePair<TreeNode, string> edit in new Dictionary<TreeNode, string> { { node, "" }, { layout, "  " } })
+                {
+                    tree.SelectedNode = edit.Key;
+                    Pump(100);
+                    Call(form, "Rename");
+                    Field<TextBox>(tree, "edit_text_box").Text = edit.Value;
+                    edit.Key.EndEdit(false);
+                    Pump(100);
+                }
+                Assert.Equal(t.Name, node.Text);
+                Assert.Equal("L1", layout.Text);
+                Assert.True(File.Exists(SbcTemplate.GetFolder() + t.Name + ".sbcx"));
+                Assert.False(File.Exists(SbcTemplate.GetFolder() + ".sbcx"));
+
+                string asked = null;
+                foreach (TreeNode n in new[] { node, layout })
+                {
+                    tree.SelectedNode = n;
+                    Pump(100);
+                    WhenShown<Form>(f =>
+                    {
+                        asked = Field<string>(f, "msgbox_text");
+                        f.DialogResult = DialogResult.No;
+                    }, "MessageBoxForm");
+                    Call(form, "Delete");
+                    Assert.Contains("'" + n.Text + "'", asked);
+                }
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void UsesAFixedValueForTheLayoutInATestRun()
         {
             SbcTemplate t = Prototype("Invoice", "Customer");
@@ -253,14 +329,18 @@ namespace GalraBex.Tests
             b.Save(null, false);
             using (TemplatesForm form = Open(a.Name, "L1"))
             {
+                Control focused = null;
                 WhenShown<SelectTemplateForLayout>(d =>
                 {
                     ListBox list = Field<ListBox>(d, "listBoxTemplates");
                     list.SelectedItem = b.Name;
-                    Field<Button>(d, "buttonOk").PerformClick();
+                    // Enter goes to the focused control, else to the accept button.
+                    focused = d.ActiveControl;
+                    ((Button)d.AcceptButton).PerformClick();
                 });
                 Call(form, "toolStripButtonCopy2Template_Click", null, EventArgs.Empty);
                 form.Close();
+                Assert.IsType<ListBox>(focused);
             }
             SbcTemplate back = new SbcTemplate();
             back.Load(b.Name, "");
