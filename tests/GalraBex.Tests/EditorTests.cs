@@ -357,15 +357,18 @@ namespace GalraBex.Tests
                 host.Controls.Add(profiles);
                 host.Show();
                 Pump();
-                // An existing name is refused, a new one is taken.
+                // An existing name is refused, a new one is taken; typing goes to the name.
+                Control focused = null;
                 WhenShown<Name>(d =>
                 {
+                    focused = d.ActiveControl;
                     Field<TextBox>(d, "textBoxName").Text = "default";
                     Assert.False(Field<Button>(d, "buttonOk").Enabled);
                     Field<TextBox>(d, "textBoxName").Text = name;
                     Field<Button>(d, "buttonOk").PerformClick();
                 });
                 Call(profiles, "toolStripButtonNew_Click", null, EventArgs.Empty);
+                Assert.IsType<TextBox>(focused);
                 Assert.Equal(name, profiles.GetCurrentProfile());
                 SBCProcessor processor = profiles.GetProcessor();
                 Assert.Contains(name, processor.GetProfiles());
