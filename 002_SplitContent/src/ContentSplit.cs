@@ -58,8 +58,9 @@ namespace SplitContent
         }
 
         /// <summary>
-        /// The runs of non-blank pixel rows between the header and footer bands, as [top, bottom)
-        /// pairs. A row is blank when its share of dark pixels is below BorderNoisePerc.
+        /// The runs of pixel rows with dark pixels between the header and footer bands, as [top,
+        /// bottom) pairs, so a text line stays whole with the thin rows of its descenders. A run
+        /// where no row's share of dark pixels reaches BorderNoisePerc is noise and left out.
         /// </summary>
         internal List<int[]> FindBlocks(Bitmap bmp, float dpi)
         {
@@ -72,26 +73,30 @@ namespace SplitContent
             bmp.UnlockBits(data);
             List<int[]> blocks = new List<int[]>();
             int start = -1;
-            for (int y = Math.Max(0, first); y < Math.Min(h, last); y++)
+            bool content = false;
+            int end = Math.Min(h, last);
+            for (int y = Math.Max(0, first); y <= end; y++)
             {
                 int dark = 0;
-                for (int x = 0; x < w; x++)
+                for (int x = 0; y < end && x < w; x++)
                 {
                     int i = y * data.Stride + x * 4;
                     if (buf[i] * 114 + buf[i + 1] * 587 + buf[i + 2] * 299 < 128000)
                         dark++;
                 }
-                bool blank = dark * 100f / w < BorderNoisePerc || dark == 0;
-                if (!blank && start < 0)
-                    start = y;
-                if (blank && start >= 0)
+                if (dark > 0 && start < 0)
                 {
-                    blocks.Add(new int[] { start, y });
+                    start = y;
+                    content = false;
+                }
+                content |= dark > 0 && dark * 100f / w >= BorderNoisePerc;
+                if (dark == 0 && start >= 0)
+                {
+                    if (content)
+                        blocks.Add(new int[] { start, y });
                     start = -1;
                 }
             }
-            if (start >= 0)
-                blocks.Add(new int[] { start, Math.Min(h, last) });
             return blocks;
         }
 

@@ -86,12 +86,16 @@ namespace GalraBex.Tests
             ContentSplit cs = new ContentSplit { PageHeader = 25.4f, PageFooter = 25.4f, BorderNoisePerc = 5 };
             // At 20 dpi the bands are 20 rows: rows 0-19 and 180-199 are left out.
             Bitmap bmp = Page(5, 30, 31, 32, 50, 51, 190);
-            // A row with 3 dark pixels of 100 is noise under 5 %.
-            bmp.SetPixel(0, 70, Color.Black);
-            bmp.SetPixel(1, 70, Color.Black);
-            bmp.SetPixel(2, 70, Color.Black);
+            // A row with 3 dark pixels of 100 is noise under 5 %; the same under a line stays
+            // with it, as the tail of a "g" does.
+            foreach (int y in new[] { 52, 70 })
+            {
+                bmp.SetPixel(0, y, Color.Black);
+                bmp.SetPixel(1, y, Color.Black);
+                bmp.SetPixel(2, y, Color.Black);
+            }
             List<int[]> blocks = cs.FindBlocks(bmp, 20);
-            Assert.Equal(new[] { new[] { 30, 33 }, new[] { 50, 52 } }, blocks);
+            Assert.Equal(new[] { new[] { 30, 33 }, new[] { 50, 53 } }, blocks);
 
             cs.BorderNoisePerc = 2;
             Assert.Equal(3, cs.FindBlocks(bmp, 20).Count);
