@@ -1709,7 +1709,10 @@ namespace GalraBex
 											{
 												File.Delete(csvPath);
 											}
-											csvHeader = false;
+											else
+											{
+												csvHeader = false;
+											}
 										}
 										string csvText = "";
 										List<string> outputFiles = new List<string>();

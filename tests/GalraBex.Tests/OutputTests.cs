@@ -54,6 +54,32 @@ namespace GalraBex.Tests
             Assert.Contains(ws.Cells[2, 1].Value, new[] { "B-2.pdf", ProcessingTests.Demo });
         }
 
+        [Fact]
+        public void WritesTheCsvHeaderAgainWhenTheSamePdfIsProcessedAgain()
+        {
+            string output = Temp.Folder();
+            SbcTemplate t = ProcessingTests.Template(output, "Invoice");
+            t.CsvOutput = true;
+            t.CsvHeader = true;
+            t.Single = false;
+            t.IdxSyntax = "%AREA-Invoice%";
+            t.Save(null, false);
+            string pdf = Temp.Pdf(1, tf => tf.Addbarcode(1, new RectangleF(20, 20, 80, 25), "C-1", BarcodeType.Code128));
+            SBCProcessor processor = new SBCProcessor();
+            processor.Templates.Add(new KeyValuePair<string, string>(t.Name, "L1"));
+
+            foreach (int run in new[] { 1, 2 })
+            {
+                Assert.True(processor.ProcessFile(pdf).Success);
+                string[] written = Directory.GetFiles(output, "*." + t.CsvExt);
+                Assert.NotEmpty(written);
+                foreach (string csv in written)
+                {
+                    Assert.StartsWith(t.IdxDelim + "Invoice" + t.IdxDelim + "\r\n", File.ReadAllText(csv));
+                }
+            }
+        }
+
         static void WriteLookup(IWorkbook book, string path)
         {
             ISheet sheet = book.CreateSheet("Lookup");
