@@ -19,6 +19,8 @@ namespace System.IO.Compression
             public uint HeaderOffset;
             public uint Crc32;
             public string Comment;
+            /// <summary>Modification time in DOS form: date in the high word, time in the low.</summary>
+            internal uint DosTime;
         }
 
         Stream stream;
@@ -90,6 +92,7 @@ namespace System.IO.Compression
                 HeaderOffset = (uint)stream.Position,
                 Crc32 = Crc(data),
                 Comment = fileComment ?? "",
+                DosTime = DosTime(File.GetLastWriteTime(sourcePath)),
             };
             byte[] name = Encoding.UTF8.GetBytes(e.FilenameInZip);
             var w = new BinaryWriter(stream, Encoding.UTF8, true);
@@ -102,12 +105,19 @@ namespace System.IO.Compression
             files.Add(e);
         }
 
+        static uint DosTime(DateTime t)
+        {
+            uint date = (uint)(((t.Year - 1980) << 9) | (t.Month << 5) | t.Day);
+            uint time = (uint)((t.Hour << 11) | (t.Minute << 5) | (t.Second / 2));
+            return date << 16 | time;
+        }
+
         static void WriteCommon(BinaryWriter w, ZipFileEntry e, int nameLength)
         {
             w.Write((ushort)20);
             w.Write((ushort)0x0800);
             w.Write((ushort)e.Method);
-            w.Write(0u);
+            w.Write(e.DosTime);
             w.Write(e.Crc32);
             w.Write(e.CompressedSize);
             w.Write(e.FileSize);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using GalraBex;
 using Vintasoft.Barcode;
@@ -72,6 +73,11 @@ namespace GalraBex.Tests
             p.SaveProfile(name);
             string package = Path.Combine(Temp.Folder(), "profiles.psbx");
             p.Export(new[] { name }, package);
+            // The entries carry the files' modification times.
+            using (ZipArchive zip = new ZipArchive(File.OpenRead(package)))
+            {
+                Assert.All(zip.Entries, e => Assert.True(Math.Abs((DateTime.Now - e.LastWriteTime.DateTime).TotalMinutes) < 10));
+            }
             p.DeleteProfile(name);
             File.Delete(SbcTemplate.GetFolder() + t.Name + ".sbcx");
 
