@@ -74,11 +74,10 @@ namespace SplitContent
             List<int[]> blocks = new List<int[]>();
             int start = -1;
             bool content = false;
-            int end = Math.Min(h, last);
-            for (int y = Math.Max(0, first); y <= end; y++)
+            for (int y = Math.Max(0, first); y < Math.Min(h, last); y++)
             {
                 int dark = 0;
-                for (int x = 0; y < end && x < w; x++)
+                for (int x = 0; x < w; x++)
                 {
                     int i = y * data.Stride + x * 4;
                     if (buf[i] * 114 + buf[i + 1] * 587 + buf[i + 2] * 299 < 128000)
@@ -97,6 +96,8 @@ namespace SplitContent
                     start = -1;
                 }
             }
+            if (start >= 0 && content)
+                blocks.Add(new int[] { start, Math.Min(h, last) });
             return blocks;
         }
 
