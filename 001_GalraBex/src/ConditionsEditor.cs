@@ -191,12 +191,17 @@ namespace GalraBex
 
         private void RenameLayout(TreeNode tn, string oldName, string newName)
         {
-            // Only a LAYOUT= part at the very end of the text is renamed. ix + 7 skips the 7
-            // characters of "LAYOUT="; for example "…;LAYOUT=A4" becomes "…;LAYOUT=" + newName.
-            int ix = tn.Text.IndexOf("LAYOUT=" + oldName);
-            if (tn.Text.EndsWith("LAYOUT=" + oldName))
+            // Only a LAYOUT= part at the end of the text, or just before the FUZZY part that
+            // SetCondition writes after it, is renamed; for example "…;LAYOUT=A4" becomes
+            // "…;LAYOUT=" + newName.
+            int ix = tn.Text.IndexOf(";FUZZY=");
+            if (ix < 0)
             {
-                tn.Text = tn.Text.Substring(0, ix + 7) + newName;
+                ix = tn.Text.Length;
+            }
+            if (tn.Text.Substring(0, ix).EndsWith("LAYOUT=" + oldName))
+            {
+                tn.Text = tn.Text.Substring(0, ix - oldName.Length) + newName + tn.Text.Substring(ix);
                 SetDirty();
             }
             foreach (TreeNode tn2 in tn.Nodes)
@@ -694,6 +699,7 @@ namespace GalraBex
                     }
                     tn.Expand();
                     ntn.Expand();
+                    SetDirty();
                 }
                 else if (tn.Name == "Condition")
                 {
@@ -707,6 +713,7 @@ namespace GalraBex
                         op.Nodes.Add(tn);
                         tn.Expand();
                         op.Expand();
+                        SetDirty();
                     }
                 }
                 else
@@ -748,6 +755,7 @@ namespace GalraBex
                     }
                     tn.Expand();
                     ntn.Expand();
+                    SetDirty();
                 }
                 else if (tn.Name == "Condition")
                 {
@@ -759,6 +767,7 @@ namespace GalraBex
                         op.Nodes.Add(tn);
                         tn.Expand();
                         op.Expand();
+                        SetDirty();
                     }
                 }
                 else
@@ -895,8 +904,8 @@ namespace GalraBex
         }
 
         /// <summary>
-        /// Writes the detail fields back into the selected node's Text. The root is never
-        /// rewritten.
+        /// Writes the detail fields back into the selected node's Text. Only a condition is
+        /// rewritten; the root, operators and separators keep their Text.
         /// </summary>
         private void ChangeCondition()
         {
@@ -912,7 +921,7 @@ namespace GalraBex
                 checkBoxWild.Enabled = true;
             }
             TreeNode tn = treeViewConditions.SelectedNode;
-            if (tn != null && tn != treeViewConditions.Nodes[0])
+            if (tn != null && tn != treeViewConditions.Nodes[0] && tn.Name == "Condition")
             {
                 string type2 = type;
                 if (checkBoxDetection.Checked)
@@ -939,9 +948,10 @@ namespace GalraBex
                     layout = ";LAYOUT=" + layout;
                 }
                 // When no area is selected, the ";" leaves AREA empty, followed by a separator.
-                // FUZZY is not written here, so editing a condition drops any FUZZY part it had.
+                // A FUZZY part has no field here, so it is kept from the old text.
+                string fuzzy = SbcCondition.GetParam(tn.Text, new string[] { ";FUZZY=" }, 0);
                 tn.Text = (checkBoxNot.Checked?"NOT;":"")+"TYPE=" + type2 + ";TEXT=" + textBoxText.Text + ";PAGES=" + textBoxPages.Text + ";AREA=" +
-                    (comboBoxArea.SelectedItem == null ? ";" : comboBoxArea.SelectedItem.ToString()) + (checkBoxWild.Checked ? ";WILDCARDS" : "")+layout+"";
+                    (comboBoxArea.SelectedItem == null ? ";" : comboBoxArea.SelectedItem.ToString()) + (checkBoxWild.Checked ? ";WILDCARDS" : "")+layout+(fuzzy.Length > 0 ? ";FUZZY=" + fuzzy : "");
             }
         }
 
@@ -1020,16 +1030,15 @@ namespace GalraBex
             string sel = comboBoxSplitArea.Text;
             foreach (var item in comboBoxSplitArea.Items)
             {
-                // Replace works on substrings, so other split-area names that contain oldName
-                // change too. For example, with old "A" and new "B", "AREA2" becomes "BREB2".
-                nitems.Add(item.ToString().Replace(oldName, newName));
+                // Only the name that equals oldName is renamed; "AREA2" stays when "A" is renamed.
+                nitems.Add(item.ToString() == oldName ? newName : item.ToString());
             }
             comboBoxSplitArea.Items.Clear();
             foreach (var item in nitems)
             {
                 comboBoxSplitArea.Items.Add(item);
             }
-            comboBoxSplitArea.Text = sel.Replace(oldName, newName);
+            comboBoxSplitArea.Text = sel == oldName ? newName : sel;
         }
 
         /// <summary>
@@ -1120,7 +1129,8 @@ namespace GalraBex
 
         private void SetDirty()
         {
-            if (Dirty != null)
+            // While the fields are filled from the tree, their change events mark nothing.
+            if (allowEvent && Dirty != null)
             {
                 Dirty();
             }
@@ -1494,16 +1504,16 @@ namespace GalraBex
                     {
                         treeViewConditions.SelectedNode.Nodes.Add(nnode);
                     }
-                    // Pasting into a different template removes layout references that are unknown
-                    // here.
-                    if (GetTemplate().ToLower() != clipboardNode.Tag.ToString().ToLower())
-                    {
-                        TrimLayouts(treeViewConditions.Nodes[0]);
-                    }
-                    treeViewConditions.SelectedNode.ExpandAll();
-                    CheckTree();
-                    SetDirty();
                 }
+                // Pasting into a different template removes layout references that are unknown
+                // here.
+                if (GetTemplate().ToLower() != clipboardNode.Tag.ToString().ToLower())
+                {
+                    TrimLayouts(treeViewConditions.Nodes[0]);
+                }
+                treeViewConditions.SelectedNode.ExpandAll();
+                CheckTree();
+                SetDirty();
             }
             // Any paste ends cut mode, and the clipboard can then be discarded by clicking its
             // icon.
@@ -1540,7 +1550,7 @@ namespace GalraBex
             contextMenuStripTree.Items[0].Enabled = treeViewConditions.SelectedNode != null;
             contextMenuStripTree.Items[1].Enabled = treeViewConditions.SelectedNode != null && treeViewConditions.SelectedNode.Parent != null;
             contextMenuStripTree.Items[2].Enabled = treeViewConditions.SelectedNode != null && clipboardNode != null;
-            contextMenuStripTree.Items[4].Enabled = treeViewConditions.SelectedNode != null && treeViewConditions.SelectedNode.Parent != null;
+            removeConditionToolStripMenuItem.Enabled = treeViewConditions.SelectedNode != null && treeViewConditions.SelectedNode.Parent != null;
 
             moveUpToolStripMenuItem.Enabled = moveTopToolStripMenuItem.Enabled = treeViewConditions.SelectedNode != null && treeViewConditions.SelectedNode.Parent != null &&
                 (treeViewConditions.SelectedNode != treeViewConditions.SelectedNode.Parent.Nodes[0]) && !isSep;
@@ -1564,7 +1574,7 @@ namespace GalraBex
 
             // Plain paste is offered only on operators and the root. In-place paste is offered
             // only on leaves.
-            pasteConditionToolStripMenuItem.Enabled = treeViewConditions.SelectedNode != null && clipboardNode != null && treeViewConditions.SelectedNode.Name.Length < 4;
+            pasteConditionToolStripMenuItem.Enabled = treeViewConditions.SelectedNode != null && clipboardNode != null && treeViewConditions.SelectedNode.Name.Length <= 4;
             renameToolStripMenuItem.Enabled = isSep;
             openLayoutToolStripMenuItem.Enabled = !comboBoxLayouts.Text.StartsWith("<") && comboBoxLayouts.Enabled;
             pasteConditionInPlaceToolStripMenuItem.Enabled = treeViewConditions.SelectedNode != null && clipboardNode != null && treeViewConditions.SelectedNode.Name.Length >4;
@@ -1610,7 +1620,8 @@ namespace GalraBex
                 {
                     if (treeViewConditions.SelectedNode != null && clipboardNode != null && !isSep)
                     {
-                        PasteCondition(false);
+                        // On a leaf, as in the menu, only paste in place is offered.
+                        PasteCondition(treeViewConditions.SelectedNode.Name.Length > 4);
                     }
                 }
             }
@@ -1736,7 +1747,7 @@ namespace GalraBex
         private void buttonSep_Click(object sender, EventArgs e)
         {
             TreeNode tn = treeViewConditions.SelectedNode;
-            TreeNode p = tn.Parent;
+            TreeNode p = tn?.Parent;
 
             if (tn != null && p != null)
             {
@@ -2041,7 +2052,10 @@ namespace GalraBex
                             c.Location = locations[c];
                             c.Visible = true;
                         }
-
+                        // The icons and the hint are shown again only where they apply.
+                        pictureBoxClip.Visible = clipboardNode != null;
+                        CheckTree();
+                        ShowWarnings();
                     }
                 }
 

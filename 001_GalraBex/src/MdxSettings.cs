@@ -143,7 +143,10 @@ namespace GalraBex
                             foreach (XmlElement e in fs.ChildNodes)
                             {
                                 Folder f = Folder.FromXml(e);
-                                f.Updated = true;
+                                if (f != null)
+                                {
+                                    f.Updated = true;
+                                }
                                 AddFolder(f);
                             }
                         }
@@ -188,8 +191,7 @@ namespace GalraBex
             {
                 int count = 0;
 
-                // After 20 failed loads the empty document is used and the DocumentElement access
-                // below throws.
+                // After 20 failed loads the unreadable file is replaced by a new root.
                 while (count < 20)
                 {
                     try
@@ -205,6 +207,10 @@ namespace GalraBex
                     }
 
                     break;
+                }
+                if (xml.DocumentElement == null)
+                {
+                    xml.AppendChild(xml.CreateElement("splitbarcode"));
                 }
 
                 XmlElement fs = xml.DocumentElement["folders"];

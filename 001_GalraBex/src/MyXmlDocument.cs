@@ -69,8 +69,8 @@ namespace GalraBex
         /// <param name="filePath">file path</param>
         public override void Save(string filePath)
         {
-            // Every save error, including a failed temp write or replace, is swallowed and leaves
-            // the existing file as it was.
+            // A failed temp write or replace leaves the existing file as it was and reaches the
+            // caller.
             try
             {
                 // Create temporary file name
@@ -101,6 +101,7 @@ namespace GalraBex
             }
             catch
             {
+                throw;
             }
         }
 

@@ -136,7 +136,7 @@ namespace GalraBex
                 toolTip1.Popup += new PopupEventHandler(ToolTip1_Popup);
                 toolTip1.Draw += new DrawToolTipEventHandler(ToolTip1_Draw);
 
-                System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer();
+                System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer(components);
                 tmr.Interval = 100;
                 tmr.Start();
             }
@@ -723,9 +723,9 @@ namespace GalraBex
         /// </summary>
         public void ComputeShiftPages()
         {
-            // Works only with a layout and an existing file path in the PDF box; otherwise
-            // PageShifts is left as it was.
-            if (layout != null && toolStripTextBoxPdf.Text.Length > 0 && File.Exists(toolStripTextBoxPdf.Text))
+            // Works only with a layout and a loaded prototype, whose box shows only the file's
+            // name, or an existing file path in the PDF box; otherwise PageShifts is left as it was.
+            if (layout != null && toolStripTextBoxPdf.Text.Length > 0 && (pdfStream.Length > 0 || File.Exists(toolStripTextBoxPdf.Text)))
             {
                 SbcTemplate template = null;
                 if (GetTemplate != null) template = GetTemplate();
@@ -975,9 +975,15 @@ namespace GalraBex
                             using (PdfDocument pdfDoc = new PdfDocument(pdfStream))
                             {
                                 using (PdfDocument pdfDoc2 = new PdfDocument())
+                                using (MemoryStream copy = new MemoryStream())
                                 {
                                     pdfDoc2.Pages.AddRange(pdfDoc.Pages.ToArray());
-                                    pdfDoc2.Save(pdfStream);
+                                    // The copy is written apart and then replaces the source
+                                    // bytes, so no source bytes stay behind it.
+                                    pdfDoc2.Save(copy);
+                                    pdfStream.SetLength(0);
+                                    copy.WriteTo(pdfStream);
+                                    pdfStream.Position = 0;
                                 }
                             }
 
@@ -1503,6 +1509,8 @@ namespace GalraBex
             {
                 components.Dispose();
             }
+            // The application-wide filter would otherwise keep calling the disposed editor.
+            Application.RemoveMessageFilter(this);
             base.Dispose(disposing);
         }
 
@@ -2838,7 +2846,7 @@ namespace GalraBex
             {
                 rot += 360;
             }
-            while (rot > 360)
+            while (rot >= 360)
             {
                 rot -= 360;
             }
@@ -3000,7 +3008,7 @@ namespace GalraBex
                             }
                         }
 
-                        if (f == null) return;
+                        if (f == null) break;
 
                         List<string> strs = new List<string>();
 
@@ -3866,7 +3874,10 @@ namespace GalraBex
                     if (rot == 90)
                     {
                         if (ctrl)
+                        {
                             rcTest.Height += chg;
+                            rcTest.Y -= chg;
+                        }
                         else
                             rcTest.Y += chg;
                     }
@@ -3981,13 +3992,13 @@ namespace GalraBex
         {
             // The same single-PDF rule as DragDrop decides the shown cursor effect.
             string[] ss = (string[])e.Data.GetData(DataFormats.FileDrop);
-            e.Effect = ss.Length == 1 && System.IO.Path.GetExtension(ss[0]).ToLower() == ".pdf" ? DragDropEffects.Copy : DragDropEffects.None;
+            e.Effect = ss != null && ss.Length == 1 && System.IO.Path.GetExtension(ss[0]).ToLower() == ".pdf" ? DragDropEffects.Copy : DragDropEffects.None;
         }
 
         private void toolStrip1_DragOver(object sender, DragEventArgs e)
         {
             string[] ss = (string[])e.Data.GetData(DataFormats.FileDrop);
-            e.Effect = ss.Length == 1 && System.IO.Path.GetExtension(ss[0]).ToLower() == ".pdf" ? DragDropEffects.Copy : DragDropEffects.None;
+            e.Effect = ss != null && ss.Length == 1 && System.IO.Path.GetExtension(ss[0]).ToLower() == ".pdf" ? DragDropEffects.Copy : DragDropEffects.None;
         }
 
         #region Detect Barcodes

@@ -22,9 +22,11 @@ namespace GalraBex
         public static int GetValue(string key, int def)
         {
             int ret = def;
-            // TryParse writes 0 to ret when it fails, so a stored value that is not an integer
-            // comes back as 0, not as def.
-            int.TryParse(Settings.GetValue(key, def.ToString()), out ret);
+            // A stored value that is not an integer gives def.
+            if (!int.TryParse(Settings.GetValue(key, def.ToString()), out ret))
+            {
+                ret = def;
+            }
             return ret;
         }
         /// <summary>
@@ -90,8 +92,7 @@ namespace GalraBex
             MyXmlDocument xd = new MyXmlDocument();
             if (File.Exists(path))
             {
-                // If all ten loads fail, xd stays empty and DocumentElement is null, so the update
-                // below throws and is silently dropped.
+                // If all ten loads fail, xd stays empty and gets a new root below.
                 for (int i = 0; i < 10; i++)
                 {
                     try
@@ -106,10 +107,10 @@ namespace GalraBex
                     break;
                 }
             }
-            else
+            if (xd.DocumentElement == null)
             {
-                // A new file gets a single root element named "SplitBarcode" that holds every
-                // setting as an attribute.
+                // A new or unreadable file gets a single root element named "SplitBarcode" that
+                // holds every setting as an attribute.
                 XmlElement xe = xd.CreateElement("SplitBarcode");
                 xd.AppendChild(xe);
             }
@@ -123,8 +124,9 @@ namespace GalraBex
                     xd.DocumentElement.Attributes.Append(xa);
                 }
                 xa.Value = val;
-                // Any failure while writing is swallowed, so a caller cannot tell whether the
-                // value was stored.
+                // The first save creates the settings folder. Any failure while writing is
+                // swallowed, so a caller cannot tell whether the value was stored.
+                Directory.CreateDirectory(MdxSettings.GetMdxPath());
                 xd.Save(path);
             }
             catch
