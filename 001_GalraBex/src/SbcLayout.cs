@@ -214,6 +214,14 @@ namespace GalraBex
                 xe.Attributes.Append(xe.OwnerDocument.CreateAttribute("prototype"));
             xe.Attributes["prototype"].Value = prototype;
 
+            // Written in the comma list that FromXml reads back.
+            if (pageShift != null)
+            {
+                if (!xe.HasAttribute("page-shift"))
+                    xe.Attributes.Append(xe.OwnerDocument.CreateAttribute("page-shift"));
+                xe.Attributes["page-shift"].Value = string.Join(",", pageShift);
+            }
+
             XmlElement xe1 = xe.OwnerDocument.CreateElement("areas");
             foreach (SbcFieldLayout l in areas)
             {

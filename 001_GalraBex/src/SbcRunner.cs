@@ -328,12 +328,11 @@ namespace GalraBex
                     text += bcd.ToString() + ",";
                 }
                 val = val.Replace(par, text.TrimEnd(new char[] { ',' }));
-                // Union starts from an empty rectangle anchored at 0,0, so the combined box always
-                // extends to the origin.
+                // The first rectangle starts the combined box, so it does not reach to the origin.
                 RectangleF rect = RectangleF.Empty;
                 foreach (RectangleF r2 in br.Rectangles)
                 {
-                    rect = RectangleF.Union(rect, r2);
+                    rect = rect.IsEmpty ? r2 : RectangleF.Union(rect, r2);
                 }
                 par = "%AREA-" + ra.Name + "-bc_left%";
                 float left = rect.Left;
@@ -635,21 +634,22 @@ namespace GalraBex
                     Dictionary<SbcField, SbcFieldLayout> zones = new Dictionary<SbcField, SbcFieldLayout>();
                     foreach (SbcField t in templateFields1)
                     {
-                        SbcFieldLayout sa = layout.GetArea(t.Name);
+                        SbcFieldLayout sa = layout.GetArea(t.Name) ?? new SbcFieldLayout();
                         // Add throws if two fields share the same SbcField instance. A layout
-                        // without the area gives a null value, which fails later at s.Value.
+                        // without the area gets an empty one, which places the field nowhere.
                         zones.Add(t, sa);
                     }
 
                     foreach (SbcField t in templateFields2)
                     {
-                        SbcFieldLayout sa = layout.GetArea(t.Name);
+                        SbcFieldLayout sa = layout.GetArea(t.Name) ?? new SbcFieldLayout();
                         zones.Add(t, sa);
                     }
 
-                    rt.Conditions = temp.Condition;
-                    // The split, group and data trees are copied before trimming. Conditions
-                    // itself is trimmed in place to keep only 'D' conditions.
+                    // Conditions is a copy too, so trimming it to the 'D' conditions leaves the
+                    // cached template's tree whole for the next load. The split, group and data
+                    // trees are copied before trimming.
+                    temp.Condition.CopyTo(rt.Conditions);
                     rt.Conditions.CopyTo(rt.SplitConditions);
                     rt.Conditions.CopyTo(rt.GroupConditions);
                     rt.Conditions.CopyTo(rt.DataConditions);
@@ -1185,10 +1185,6 @@ namespace GalraBex
                                         }
                                         return "";
                                     }
-                                    // On page-wide text, the result is settled by the first page
-                                    // in range. Later pages are never looked at.
-                                    if (cond.Not) return "";
-                                    return Resources.condMatch;
                                 }
                                 else
                                 {
@@ -1200,9 +1196,7 @@ namespace GalraBex
                                             string txt = GetText(mdxText, rt, ra, i, rect, ra.Name).Trim();
                                             txt = TrimField(txt, rt, ra);
                                             string key = cond.Text.Trim();
-                                            // The key is only checked for presence, so a stored
-                                            // false still lowers both sides.
-                                            if (rt.IgnoreCase.ContainsKey(ra.Id))
+                                            if (rt.IgnoreCase.ContainsKey(ra.Id) && rt.IgnoreCase[ra.Id])
                                             {
                                                 txt = txt.ToLower();
                                                 key = key.ToLower();
@@ -1386,7 +1380,11 @@ namespace GalraBex
                                 break;
                             }
                         }
-                        // This throws when no area matches the field, because ra stays null.
+                        // A field that is not in the area list never matches.
+                        if (ra == null)
+                        {
+                            return false;
+                        }
                         string text = ra.DefaultText;
                         // Areas without a page (Page < 0) use the template default text instead of
                         // the barcode read.
@@ -1403,7 +1401,7 @@ namespace GalraBex
                             return false;
                         }
                         string fnd = cond.Text.Trim();
-                        if (rt.IgnoreCase.ContainsKey(ra.Id))
+                        if (rt.IgnoreCase.ContainsKey(ra.Id) && rt.IgnoreCase[ra.Id])
                         {
                             text = text.ToLower();
                             fnd = fnd.ToLower();
@@ -1961,7 +1959,8 @@ namespace GalraBex
             List<int> items = new List<int>();
             for (int i = 0; i < pageSizes.Length; i++)
             {
-                if (MatchDelete(areaList, mdxText, rt.Conditions, pageSizes[i], rt, i, layouts))
+                // The whole tree: rt.Conditions keeps only the 'D' conditions.
+                if (MatchDelete(areaList, mdxText, rt.DataConditions, pageSizes[i], rt, i, layouts))
                 {
                     items.Add(i);
                 }

@@ -1644,14 +1644,16 @@ namespace GalraBex
         }
 
         /// <summary>
-        /// Only the first field with oldName is renamed, and its areas in every layout are renamed
-        /// with it. If no field matches, nothing changes.
+        /// Only the first field with oldName, or already named newName, is renamed, and its areas
+        /// in every layout are renamed with it. If no field matches, nothing changes.
         /// </summary>
         public void RenameField(string oldName, string newName)
         {
             foreach (var f in fieldList)
             {
-                if (f.Name == oldName)
+                // The template editor renames the field object as the name is typed, so the
+                // field may already carry newName; its areas still carry oldName.
+                if (f.Name == oldName || f.Name == newName)
                 {
                     f.Name = newName;
                     foreach (var layout in layouts)

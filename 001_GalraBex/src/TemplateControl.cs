@@ -987,11 +987,11 @@ namespace GalraBex
         {
             using (FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog())
             {
-                if (textBoxFolder.Text.Length > 0)
+                if (textBoxData.Text.Length > 0)
                 {
                     try
                     {
-                        if (Directory.Exists(textBoxFolder.Text))
+                        if (Directory.Exists(textBoxData.Text))
                             folderBrowserDialog.SelectedPath = textBoxData.Text;
                     }
                     catch
@@ -1183,7 +1183,9 @@ namespace GalraBex
                 if (keyPressed)
                 {
                     // The Tag holds the name as it was when the box gained focus. Conditions and
-                    // the template are renamed from that old name to the current text.
+                    // the template are renamed from that old name to the field's name, which is
+                    // the last one typed that was not blank or taken; the box shows it again.
+                    textBoxField.Text = listBoxFields.SelectedItem.ToString();
                     conditionsEditor1.UpdateConditions(textBoxField.Tag.ToString(), textBoxField.Text);
                     crtTemplate.RenameField(textBoxField.Tag.ToString(), textBoxField.Text);
                     keyPressed = false;

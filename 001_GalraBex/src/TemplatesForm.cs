@@ -360,7 +360,7 @@ namespace GalraBex
                 e.CancelEdit = true;
                 rename = true;
                 // An empty, blank or abandoned label keeps the old name.
-                ChangeCurrent(e.Node, e.Label == null || e.Label.Length == 0);
+                ChangeCurrent(e.Node, e.Label == null || e.Label.Trim().Length == 0);
                 rename = false;
             }
             else
@@ -681,15 +681,15 @@ namespace GalraBex
                 {
                     // Reads the last 14 bytes of the file to look for the marker that ExportAll
                     // writes as the archive comment, which ends in " multitemplate". A file
-                    // shorter than 14 bytes gives a negative position here.
-                    br.BaseStream.Position = fst.Length - 14;
+                    // shorter than 14 bytes is read whole and taken as a single template.
+                    br.BaseStream.Position = Math.Max(0, fst.Length - 14);
                     byte[] bb = br.ReadBytes(14);
-                    bool zip = true;
+                    bool zip = bb.Length == 14;
                     string test = " multitemplate";
                     // Compares each char of the marker with each raw byte, so the check works only
                     // because the marker is plain ASCII. One mismatch treats the file as a single
                     // template.
-                    for (int jj = 0; jj < 14; jj++)
+                    for (int jj = 0; zip && jj < 14; jj++)
                     {
                         if (test[jj] != bb[jj])
                         {
@@ -737,9 +737,9 @@ namespace GalraBex
                         catch (Exception ex)
                         {
                             MessageBox.Show(ex.Message, "SplitBarcode", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                            // No node is added for a template that was not copied.
+                            return;
                         }
-                        // The node is added and selected even when the copy failed and the error
-                        // was shown.
                         treeView1.SelectedNode = treeView1.Nodes.Add(name);
                     }
                     br.Close();
@@ -824,6 +824,7 @@ namespace GalraBex
         private void toolStripButtonSortAsc_Click(object sender, EventArgs e)
         {
             CloseEdit();
+            Sort();
         }
 
         private void Export(string name)
@@ -873,7 +874,7 @@ namespace GalraBex
                 treeView1.LabelEdit = true;
                 treeView1.SelectedNode.BeginEdit();
             }
-            else
+            else if (treeView1.SelectedNode != null)
             {
                 // изменение слоя
                 treeView1.LabelEdit = true;
@@ -1811,7 +1812,7 @@ namespace GalraBex
         /// </summary>
         private void moveUpToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (treeView1.SelectedNode != null)
+            if (treeView1.SelectedNode != null && treeView1.SelectedNode.Parent == null)
             {
                 TreeNode n = treeView1.SelectedNode;
                 int idx = n.Index;
@@ -1826,7 +1827,7 @@ namespace GalraBex
 
         private void moveDownToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (treeView1.SelectedNode != null)
+            if (treeView1.SelectedNode != null && treeView1.SelectedNode.Parent == null)
             {
                 TreeNode n = treeView1.SelectedNode;
                 int idx = n.Index;

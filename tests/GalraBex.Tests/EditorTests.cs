@@ -319,6 +319,101 @@ namespace GalraBex.Tests
             }
         }
 
+        static SbcCondition Cond(string type, string text, string area, string layout = "", bool fuzzy = false)
+        {
+            return new SbcCondition(false, type, "Condition", text, "1", area, false, layout, fuzzy, 3);
+        }
+
+        [Fact]
+        public void EditsConditionsAndMarksOnlyRealChanges()
+        {
+            using (Form host = new Form())
+            {
+                ConditionsEditor ce = new ConditionsEditor();
+                host.Controls.Add(ce);
+                host.Show();
+                int dirty = 0;
+                ce.Dirty += () => dirty++;
+                ce.GetTemplate += () => "T";
+                ce.SetLayouts(new[] { "L1" });
+                ce.SetFields(new[] { "A", "AREA2" });
+                SbcCondition root = new SbcCondition(false, "", "Root", "", "", "", false, "", false, 2);
+                SbcCondition or = new SbcCondition(false, "", "OR", "", "", "", false, "", false, 2);
+                root.AddCondition(or);
+                or.AddCondition(Cond("D", "x", "A", "L1", true));
+                or.AddCondition(Cond("S", "y", "AREA2"));
+                dirty = 0;
+                ce.SetCondition(root, null);
+                TreeView tree = Field<TreeView>(ce, "treeViewConditions");
+                TreeNode orNode = tree.Nodes[0].Nodes[0];
+                TreeNode cond = orNode.Nodes[0];
+                tree.SelectedNode = cond;
+                Pump(100);
+                // Loading and browsing change nothing.
+                Assert.Equal(0, dirty);
+
+                // An edited condition keeps its FUZZY part, and a layout renamed after it is renamed.
+                Field<TextBox>(ce, "textBoxText").Text = "z";
+                ce.RenameLayout("L1", "L2");
+                Assert.Equal("TYPE=D;TEXT=z;PAGES=1;AREA=A;LAYOUT=L2;FUZZY=3", cond.Text);
+
+                // With the operator selected, refilled areas and a renamed layout leave its text.
+                tree.SelectedNode = orNode;
+                Pump(100);
+                ce.SetFields(new[] { "A", "AREA2" });
+                ce.RenameLayout("L2", "L3");
+                Assert.Equal("OR", orNode.Text);
+
+                // Renaming area A leaves AREA2 in the split-area list.
+                ce.UpdateConditions("A", "B");
+                Assert.Equal(new object[] { "AREA2", "B" }, Field<ComboBox>(ce, "comboBoxSplitArea").Items.Cast<object>());
+
+                // Ctrl+V of an operator on a condition puts it beside the condition, not under it.
+                Call(ce, "CopyCondition");
+                tree.SelectedNode = cond;
+                dirty = 0;
+                Call(ce, "treeViewConditions_KeyDown", tree, new KeyEventArgs(Keys.Control | Keys.V));
+                Assert.Empty(cond.Nodes);
+                Assert.Equal(new[] { "OR", "Condition", "Condition" }, orNode.Nodes.Cast<TreeNode>().Select(n => n.Name));
+                Assert.Equal(1, dirty);
+
+                // OR on a condition is a change too.
+                tree.SelectedNode = cond;
+                Call(ce, "buttonOr_Click", null, EventArgs.Empty);
+                Assert.Equal(2, dirty);
+                host.Close();
+            }
+        }
+
+        [Fact]
+        public void RenamesAFieldInItsLayoutsAndConditions()
+        {
+            SbcTemplate t = Prototype("A", "B");
+            SbcCondition or = new SbcCondition(false, "", "OR", "", "", "", false, "", false, 2);
+            t.Condition.AddCondition(or);
+            or.AddCondition(Cond("D", "x", "A"));
+            t.Save(null, false);
+            using (TemplatesForm form = Open(t.Name, "L1"))
+            {
+                TemplateControl control = Field<TemplateControl>(form, "templateControl1");
+                Field<ListBox>(control, "listBoxFields").SelectedIndex = 0;
+                TextBox box = Field<TextBox>(control, "textBoxField");
+                Call(control, "textBoxField_Enter", box, EventArgs.Empty);
+                Call(control, "textBoxField_KeyPress", box, new KeyPressEventArgs('X'));
+                box.Text = "X";
+                // A blank or taken name typed last is not applied.
+                box.Text = "B";
+                Call(control, "textBoxField_Leave", box, EventArgs.Empty);
+                Assert.Equal("X", box.Text);
+                form.Close();
+            }
+            SbcTemplate back = new SbcTemplate();
+            Assert.Equal("", back.Load(t.Name, ""));
+            Assert.Equal(new[] { "X", "B" }, back.GetFields(true, false).Select(f => f.Name));
+            Assert.Equal(1, back.Layouts[0].GetArea("X").Page);
+            Assert.Equal("X", back.Condition.Conditions[0].Conditions[0].Field);
+        }
+
         [Fact]
         public void CopiesALayoutToAnotherTemplate()
         {
