@@ -504,7 +504,10 @@ namespace GalraBex
                             ShowInfo("\tError: " + pr.Error);
                         }
                     }
-                    catch { }
+                    catch (Exception ex)
+                    {
+                        ShowInfo("\tError: " + ex.Message);
+                    }
 
                     Cursor = Cursors.Default;
                 }
@@ -1224,6 +1227,8 @@ namespace GalraBex
             {
                 components.Dispose();
             }
+            // A closed panel takes no more queued files.
+            processingTimer.Dispose();
             base.Dispose(disposing);
         }
 

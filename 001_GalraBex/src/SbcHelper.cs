@@ -452,7 +452,14 @@ namespace GalraBex
 					using (Vintasoft.Imaging.Pdf.PdfDocument copyDocument = new Vintasoft.Imaging.Pdf.PdfDocument())
 					{
 						copyDocument.Pages.AddRange(sourceDocument.Pages.ToArray());
-						copyDocument.Save(file.fileData);
+						// Written apart, then put in place of the source bytes.
+						using (MemoryStream copy = new MemoryStream())
+						{
+							copyDocument.Save(copy);
+							file.fileData.SetLength(0);
+							copy.WriteTo(file.fileData);
+							file.fileData.Position = 0;
+						}
 					}
 				}
 				opened = engine.Open(file.fileData, false) != null;
@@ -463,6 +470,7 @@ namespace GalraBex
 			}
 			if (!opened)
 			{
+				result[0] = HandleError(sbcRunner, 3, sbcRunner.Start, "", "", file.fileName, Resources.cannotRead);
 				return result;
 			}
 			HashSet<BarcodeType> barcodeTypes = new HashSet<BarcodeType>();
@@ -557,7 +565,7 @@ namespace GalraBex
 							{
 								if (area.Page >= 0 && area.Rect.Width > 0f && area.Rect.Height > 0f)
 								{
-									BarcodeResults barcodes = engine.GetText(i, area.Rect, otherTemplate.BarcodeData.Barcodes[area.Name].ToArray(), otherTemplate.BarcodeData.Resolution, area.Name, template.Auto, template.Scan, template.PageImage);
+									BarcodeResults barcodes = engine.GetText(i, area.Rect, otherTemplate.BarcodeData.Barcodes[area.Name].ToArray(), otherTemplate.BarcodeData.Resolution, area.Name, otherTemplate.Auto, otherTemplate.Scan, otherTemplate.PageImage);
 									if (barcodes.GetText().Length > 0)
 									{
 										sbcRunner.AddResults(i, area.Name, barcodes);
@@ -660,6 +668,7 @@ namespace GalraBex
 						}
 						if (testResult.DeleteOnly)
 						{
+							engine.Close();
 							return result;
 						}
 						if (deleted.Length != 0 && deleted.Length >= pageSizes.Length)
@@ -986,7 +995,12 @@ namespace GalraBex
 									splitTemplates.Add(other);
 								}
 							}
-							splitError = ProcessFile(sbcRunner, splitTemplates.ToArray(), new FileContent(current.Path, null), allowSplit: false, skipConditions: true, file.fileName, utf16, tested, primary: false, ui, testResult, templatesFolder, splitBarcodes, allLayouts, testSplit.GetPages(), splitStarts.ToArray(), splitFound)[0];
+							// A later split that succeeds keeps the error of an earlier one.
+							string oneError = ProcessFile(sbcRunner, splitTemplates.ToArray(), new FileContent(current.Path, null), allowSplit: false, skipConditions: true, file.fileName, utf16, tested, primary: false, ui, testResult, templatesFolder, splitBarcodes, allLayouts, testSplit.GetPages(), splitStarts.ToArray(), splitFound)[0];
+							if (oneError.Length > 0)
+							{
+								splitError = oneError;
+							}
 							if (splitError.Length > 0 && s == 0 && File.Exists(current.Path))
 							{
 								HandleError(sbcRunner, 8, sbcRunner.Start, key.Key, key.Value, current.Path, splitError);
@@ -1123,9 +1137,11 @@ namespace GalraBex
 				fileName = fileName.Replace("%FILENAME%", Path.GetFileNameWithoutExtension(origFile));
 				fileName = fileName.Replace("%TEMPLATE%", key.Key);
 				fileName = fileName.Replace("%LAYOUT%", key.Value);
+				// The XML name takes the file's number when both hold the counter.
+				int fileCounter = -1;
 				if (fileName.IndexOf("%COUNTER%") >= 0)
 				{
-					int counter = SbcCounter.GetCounter(key.Key);
+					int counter = fileCounter = SbcCounter.GetCounter(key.Key);
 					fileName = fileName.Replace("%COUNTER%", counter.ToString("0000"));
 					SbcCounter.SetCounter(key.Key, counter + 1);
 				}
@@ -1138,7 +1154,7 @@ namespace GalraBex
 				xmlName = xmlName.Replace("%FILENAME%", Path.GetFileNameWithoutExtension(origFile));
 				if (xmlName.IndexOf("%COUNTER%") >= 0)
 				{
-					int counter = SbcCounter.GetCounter(key.Key);
+					int counter = fileCounter >= 0 ? fileCounter : SbcCounter.GetCounter(key.Key);
 					xmlName = xmlName.Replace("%COUNTER%", counter.ToString("0000"));
 					SbcCounter.SetCounter(key.Key, counter + 1);
 				}
@@ -1231,7 +1247,9 @@ namespace GalraBex
 					singlePath = outputPath;
 				}
 				string finalPath = outputPath;
-				if (bcd == null)
+				// A document to be added to an existing target is written to a temporary file
+				// first, so the target keeps its pages until they are joined.
+				if (bcd == null || (template.Existing == 2 && File.Exists(targetPath)))
 				{
 					outputPath = targetPath;
 					finalPath = outputPath;
@@ -1937,7 +1955,7 @@ namespace GalraBex
 				{
 					try
 					{
-						if (template.Existing == 2 && File.Exists(finalPath))
+						if (template.Existing == 2 && File.Exists(finalPath) && outputPath.ToLower() != finalPath.ToLower())
 						{
 							while (true)
 							{
@@ -1972,7 +1990,7 @@ namespace GalraBex
 									lockedFiles.Remove(finalPath.ToLower());
 								}
 							}
-							if (bcd == null)
+							if (outputPath.ToLower() != finalPath.ToLower())
 							{
 								File.Delete(outputPath);
 							}

@@ -14,7 +14,9 @@ namespace GalraBex
 
             // Polling every 200 ms keeps Export enabled only while at least one template is
             // checked, covering clicks and the All/Uncheck buttons alike.
-            Timer t = new Timer();
+            // The timer belongs to components, so disposing the dialog stops it.
+            components = new System.ComponentModel.Container();
+            Timer t = new Timer(components);
             t.Tick += T_Tick;
             t.Interval = 200;
             t.Start();

@@ -122,8 +122,10 @@ namespace GalraBex
 				}
 			}
 			// The stream is kept in a field because the document is built on it. Close disposes
-			// it.
-			myStream = new MemoryStream(pdfdata);
+			// it. It can grow, because SaveChanges writes the rotations into it.
+			myStream = new MemoryStream();
+			myStream.Write(pdfdata, 0, pdfdata.Length);
+			myStream.Position = 0;
 			int j = 0;
 			while (j < retries)
 			{
@@ -336,12 +338,12 @@ namespace GalraBex
                                         if (sx < sy)
                                         {
                                             sy = sx;
-                                            by = at.Y + (at.Height - at.Width) / 2;
+                                            by = at.Y + (at.Height - path.GetBounds().Height * sy) / 2;
                                         }
                                         else
                                         {
                                             sx = sy;
-                                            bx = at.X + (at.Width - at.Height) / 2;
+                                            bx = at.X + (at.Width - path.GetBounds().Width * sx) / 2;
                                         }
                                     }
                                     bm.Translate(bx, by);
@@ -575,19 +577,20 @@ namespace GalraBex
                             AutoTextOrientationCommandResult res = (AutoTextOrientationCommandResult)cc.Results[0];
                             if (res.IsOrientationDetermined)
                             {
-                                // The detected rotation replaces Rotate. When no rotation is
-                                // applied, Rotate keeps its current value.
+                                // The detected rotation is added to Rotate, since the page was
+                                // seen as it is already turned. When no rotation is applied,
+                                // Rotate keeps its current value.
                                 if (res.AppliedRotation == ImageRotateFlipType.Rotate90FlipNone)
                                 {
-                                    page.Rotate = 90;
+                                    page.Rotate = (page.Rotate + 90) % 360;
                                 }
                                 if (res.AppliedRotation == ImageRotateFlipType.Rotate180FlipNone)
                                 {
-                                    page.Rotate = 180;
+                                    page.Rotate = (page.Rotate + 180) % 360;
                                 }
                                 if (res.AppliedRotation == ImageRotateFlipType.Rotate270FlipNone)
                                 {
-                                    page.Rotate = 270;
+                                    page.Rotate = (page.Rotate + 270) % 360;
                                 }
                             }
                         }
@@ -686,6 +689,10 @@ namespace GalraBex
 							im = bim;
 							hsol = (float)pg.DefaultResolution.Horizontal;
 							vsol = (float)pg.DefaultResolution.Vertical;
+						}
+						else
+						{
+							bim.Dispose();
 						}
 					}
 				}

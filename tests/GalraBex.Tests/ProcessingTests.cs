@@ -59,6 +59,28 @@ namespace GalraBex.Tests
         }
 
         [Fact]
+        public void AppendsToAnExistingOutputFile()
+        {
+            string output = Temp.Folder();
+            SbcTemplate t = Template(output, "Invoice");
+            // 2: a document whose name exists is added to the end of that file.
+            t.Existing = 2;
+            t.Save(null, false);
+            SBCProcessor processor = new SBCProcessor();
+            processor.Templates.Add(new KeyValuePair<string, string>(t.Name, "L1"));
+            foreach (int pages in new[] { 1, 2 })
+            {
+                string pdf = Temp.Pdf(pages, tf => tf.Addbarcode(1, new RectangleF(20, 20, 80, 25), "INV-0042", BarcodeType.Code128));
+                Assert.True(processor.ProcessFile(pdf).Success);
+            }
+
+            VintaEngine engine = new VintaEngine();
+            engine.Open(Path.Combine(output, "INV-0042.pdf"), false, 30, 5);
+            Assert.Equal(3, engine.PageCount);
+            engine.Close();
+        }
+
+        [Fact]
         public void ReplacesEveryFourteenthValueInTrial()
         {
             string output = Temp.Folder();
