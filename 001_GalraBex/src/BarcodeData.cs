@@ -61,11 +61,11 @@ namespace GalraBex
                 XmlElement xe2 = xe["associations"];
                 if (xe2 != null)
                 {
-                    // Casting every child to XmlElement throws on comments or text nodes inside
-                    // "associations".
-                    foreach (XmlElement xe3 in xe2.ChildNodes)
+                    // Comments and text nodes inside "associations" are skipped.
+                    foreach (XmlNode xn3 in xe2.ChildNodes)
                     {
-                        if (xe3.Name == "association")
+                        XmlElement xe3 = xn3 as XmlElement;
+                        if (xe3 != null && xe3.Name == "association")
                         {
                             if (xe3.HasAttribute("field-name") && xe3.HasAttribute("code-name"))
                             {

@@ -221,7 +221,7 @@ namespace GalraBex
 							{
 								SbcLayout nl = new SbcLayout(l.Name);
 								l.CopyTo(nl);
-								dstTemplate.Layouts.Add(l);
+								dstTemplate.Layouts.Add(nl);
 								changed = true;
 							}
 						}

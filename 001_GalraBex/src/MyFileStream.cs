@@ -19,8 +19,8 @@ namespace GalraBex
         public MyFileStream (string path, FileMode mode) : base(path, mode) { this.path = path;  }
         public MyFileStream(string path, FileMode mode, FileAccess access) : base(path, mode, access) { this.path = path; }
         /// <summary>
-        /// The returned count sums what each chunk actually read, while offset and count advance by
-        /// the requested chunk size, so a short read near end of file leaves a gap in the array.
+        /// Reads in chunks of up to 4096 bytes; each chunk goes on where the last one ended, and
+        /// the end of the file stops the loop.
         /// </summary>
         public override int Read(byte[] array, int offset, int count)
         {
@@ -34,9 +34,11 @@ namespace GalraBex
                     throw new Exception("Read timeout file \"" + path + "\"");
                 int n = count;
                 if (n > 4096) n = 4096;
-                rtn += base.Read(array, offset, n);
-                count -= n;
-                offset += n;
+                int read = base.Read(array, offset, n);
+                if (read == 0) break;
+                rtn += read;
+                count -= read;
+                offset += read;
             }
             return rtn;
         }

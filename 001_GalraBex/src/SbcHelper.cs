@@ -1423,8 +1423,14 @@ namespace GalraBex
 												}
 											}
 										}
-										stampEngine.Save(outputPath, timeout, 3);
-										stampEngine.Close();
+										try
+										{
+											stampEngine.Save(outputPath, timeout, 3);
+										}
+										finally
+										{
+											stampEngine.Close();
+										}
 									}
 								}
 								AllowFileEveryone(outputPath);

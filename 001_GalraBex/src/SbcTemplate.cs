@@ -249,9 +249,12 @@ namespace GalraBex
                             ms.Seek(0, SeekOrigin.Begin);
                             // When the bytes read differ in length from the file's current size,
                             // the file was probably changed while it was being read. Nothing is
-                            // parsed in that case and the pass counts as successful, so Load
-                            // returns "" without having loaded anything.
-                            if (ms.Length == fileInfo.Length)
+                            // parsed in that case and the pass is retried like a failed read.
+                            if (ms.Length != fileInfo.Length)
+                            {
+                                throw new IOException();
+                            }
+                            else
                             {
                                 var zip = false;
                                 var first = ms.ReadByte();
@@ -285,11 +288,11 @@ namespace GalraBex
                                             byte[] data = null;
                                             using (var br = new BinaryReader(entry.Open()))
                                             {
-                                                data = new byte[entry.Length];
-                                                // A single Read is assumed to fill the whole buffer.
+                                                // ReadBytes reads until the whole entry is in, as
+                                                // one Read of a compressed entry may return less.
                                                 // The cast to int limits an entry to int.MaxValue
                                                 // bytes.
-                                                br.Read(data, 0, (int)entry.Length);
+                                                data = br.ReadBytes((int)entry.Length);
                                             }
                                             if (fileExt.ToLower() == ".sbc")
                                             {
@@ -621,7 +624,11 @@ namespace GalraBex
                     {
                         System.IO.File.Copy(filePath, newPath, true);
                     }
-                    Load(name, newPath);
+                    string loadError = Load(name, newPath);
+                    if (loadError.Length > 0)
+                    {
+                        return loadError;
+                    }
                 }
                 if (Path.GetExtension(filePath).ToLower() == ".zip")
                 {
@@ -847,6 +854,11 @@ namespace GalraBex
                         }
                     }
                 }
+                // Each named area becomes a field, which gives it an area in the imported layout.
+                foreach (var area in areas)
+                {
+                    AddField(CreateField(area.Name));
+                }
 
                 // The group rectangle has to be exactly four invariant-culture numbers separated
                 // by ';', for example "10;20;100;50". Any other form leaves the rectangle empty.
@@ -877,9 +889,10 @@ namespace GalraBex
         {
             foreach (XmlNode xn in el.ChildNodes)
             {
-                // The "as" cast gives null for non-element nodes such as comments, and the next
-                // line then throws.
+                // The "as" cast gives null for non-element nodes such as comments, which are
+                // skipped.
                 XmlElement xe = xn as XmlElement;
+                if (xe == null) continue;
                 if (xe.Name.ToLower() == "condition")
                 {
                     var node = el.OwnerDocument.CreateAttribute("type");
@@ -1170,6 +1183,7 @@ namespace GalraBex
             // returns true raises dirty, so IsDirty() is true right after loading and the caller
             // knows to write the template back.
             shouldSave = false;
+            dirty = false;
 
             if (xe.HasAttribute("output"))
             {
