@@ -275,10 +275,11 @@ namespace GalraBex
                     else
                     {
                         sf.Regex = "";
-                        // Unchecking the match box here raises checkBoxMatch_CheckedChanged, which
-                        // sets sf.Match to 0.
+                        // Unchecking the match box and resetting the spinner raise their handlers;
+                        // the spinner's sets sf.Match to 1, so it is put back to 0 after both.
                         checkBoxMatch.Checked = false;
                         numericUpDownMatch.Value = 1;
+                        sf.Match = 0;
                     }
                     EnableControls();
                     parent.SetDirty();

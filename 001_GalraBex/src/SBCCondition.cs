@@ -433,9 +433,8 @@ namespace GalraBex
 				// {"A:", "B:"}, index 0 gives "1".
 				for (int i = index + 1; i < keys.Length; i++)
 				{
-					int x = s.IndexOf(keys[i], p);
-					// The test is x > 0 rather than x >= 0. Since the search starts at p, an index
-					// of 0 can only happen when p is 0 and the next key is also found at 0.
+					// The search starts after the key, so a later key inside it is not taken.
+					int x = s.IndexOf(keys[i], p + key.Length);
 					if (x > 0)
 					{
 						last = x;

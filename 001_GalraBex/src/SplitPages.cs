@@ -119,6 +119,7 @@ namespace GalraBex
         /// </summary>
         public void ToControls()
         {
+            enableDirty = false;
             textBoxFolder.Text = Processor.GetContentSplit().OutputFolder;
             textBoxName.Text = Processor.GetContentSplit().OutputDocname;
             numericUpDownHeader.Value = (decimal)Processor.GetContentSplit().PageHeader;
@@ -132,9 +133,9 @@ namespace GalraBex
             numericUpDownBottom.Value = (decimal)Processor.GetContentSplit().BorderBottom;
             numericUpDownBlock.Value = (decimal)Processor.GetContentSplit().BlocksSpace;
             numericUpDownNoise.Value = (decimal)Processor.GetContentSplit().BorderNoisePerc;
-            // Dirty notifications stay off until the first load from the processor, so the change
-            // events raised by the designer defaults, by ClearFields or by this load itself never
-            // mark the setup as unsaved.
+            // Dirty notifications stay off until the first load from the processor and during
+            // each load, so the change events raised by the designer defaults, by ClearFields or
+            // by this load itself never mark the setup as unsaved.
             enableDirty = true;
         }
 
@@ -143,6 +144,8 @@ namespace GalraBex
         /// </summary>
         public void ClearFields()
         {
+            bool dirtyWas = enableDirty;
+            enableDirty = false;
             textBoxFolder.Text = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
             textBoxName.Text = "%FILENAME%";
             numericUpDownHeader.Value = 0;
@@ -153,6 +156,7 @@ namespace GalraBex
             numericUpDownNoise.Value = 0.5M;
             numericUpDownResolution.Value = 300;
             checkBoxA4.Checked = false;
+            enableDirty = dirtyWas;
         }
 
         /// <summary>

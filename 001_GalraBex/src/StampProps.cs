@@ -126,6 +126,11 @@ namespace GalraBex
 			this.checkBoxBarcode.Checked = false;
 			this.comboBoxBarcodes.SelectedIndex = -1;
 
+			// The postage-mark values go back to a new field's, which also frees the pages box.
+			this.checkBoxPB.Checked = false;
+			this.numericUpDownPB.Value = 0;
+			this.checkBoxReset.Checked = true;
+
 			this.comboBoxFilter.SelectedIndex = 0;
 
 			this.textBoxPages.Text = "1";
@@ -298,9 +303,10 @@ namespace GalraBex
 			if (!enableEvents)
 				return;
 
+			// The postage-mark option keeps the filter locked, as in SetValues.
 			this.comboBoxBarcodes.Enabled = this.checkBoxBarcode.Checked;
-			this.labelFilter.Enabled = this.checkBoxBarcode.Checked;
-			this.comboBoxFilter.Enabled = this.checkBoxBarcode.Checked;
+			this.labelFilter.Enabled = this.checkBoxBarcode.Checked && !this.checkBoxPB.Checked;
+			this.comboBoxFilter.Enabled = this.checkBoxBarcode.Checked && !this.checkBoxPB.Checked;
 
 			if (parent != null)
 			{
@@ -611,12 +617,12 @@ namespace GalraBex
 
 		private void contextMenuStripPerc_Opening(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			// Only the first ten menu items are kept. The "%AREA-name%" entries are rebuilt from
-			// areas on every opening, so they never pile up and always reflect the last SetAreas
-			// call. A null areas adds no entries.
-			while (contextMenuStripPerc.Items.Count > 10)
+			// Only the designer's eleven menu items are kept. The "%AREA-name%" entries are
+			// rebuilt from areas on every opening, so they never pile up and always reflect the
+			// last SetAreas call. A null areas adds no entries.
+			while (contextMenuStripPerc.Items.Count > 11)
 			{
-				contextMenuStripPerc.Items.RemoveAt(10);
+				contextMenuStripPerc.Items.RemoveAt(11);
 			}
 
 			if (areas != null)

@@ -137,6 +137,7 @@ namespace GalraBex
             conditionsEditor1.SplitOnCondition = template.SplitOnCondition;
             conditionsEditor1.SplitCount = template.SplitCount;
             conditionsEditor1.SplitArea = template.SplitArea;
+            EnablePerc();
             EnableControls();
             // The layouts are returned so the caller can show them. This control does not keep
             // them.

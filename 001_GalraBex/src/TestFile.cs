@@ -39,8 +39,8 @@ namespace GalraBex
                 rect.Height * 72 / 25.4f);
             using (VintasoftBitmap bmp = writer.GetBarcodeAsVintasoftBitmap())
             using (Vintasoft.Imaging.Pdf.Drawing.PdfGraphics gr = p.GetGraphics())
+            using (Vintasoft.Imaging.VintasoftImage image = new VintasoftImage(bmp, false))
             {
-                Vintasoft.Imaging.VintasoftImage image = new VintasoftImage(bmp, false);
                 gr.DrawImage(image, rect);
             }
         }

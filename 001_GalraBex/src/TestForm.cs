@@ -579,15 +579,21 @@ namespace GalraBex
 			if (textBoxPdf.Text.Contains(Path.DirectorySeparatorChar.ToString())) fc.fileData = null;
 
 			var ve = new VintaEngine();
-			// Stream data is opened from memory; otherwise the file is opened by path.
-			if (fc.fileData != null) ve.Open(fc.fileData, false);
-			else ve.Open(fc.fileName, false, 0, 1);
-			using (var covForm = new Coverage(ve, parent.PrepareCoverage()))
+			try
 			{
-				covForm.ShowDialog();
+				// Stream data is opened from memory; otherwise the file is opened by path.
+				if (fc.fileData != null) ve.Open(fc.fileData, false);
+				else ve.Open(fc.fileName, false, 0, 1);
+				using (var covForm = new Coverage(ve, parent.PrepareCoverage()))
+				{
+					covForm.ShowDialog();
+				}
 			}
-			ve.Close();
-			if (temp.Length > 0) File.Delete(temp);
+			finally
+			{
+				ve.Close();
+				if (temp.Length > 0) File.Delete(temp);
+			}
 
 			buttonCoverage.Enabled = true;
 			this.Cursor = Cursors.Default;
