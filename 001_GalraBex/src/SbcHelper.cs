@@ -619,7 +619,8 @@ namespace GalraBex
 				}
 				if (bcd == null)
 				{
-					if (TestDelete(template.Conditions) || template.White)
+					// The whole tree: Conditions keeps only the 'D' conditions.
+					if (TestDelete(template.DataConditions) || template.White)
 					{
 						List<string> layouts = new List<string>();
 						layouts.Add(key.Value);

@@ -332,7 +332,7 @@ namespace GalraBex
                 RectangleF rect = RectangleF.Empty;
                 foreach (RectangleF r2 in br.Rectangles)
                 {
-                    rect = rect.IsEmpty ? r2 : RectangleF.Union(rect, r2);
+                    rect = rect == RectangleF.Empty ? r2 : RectangleF.Union(rect, r2);
                 }
                 par = "%AREA-" + ra.Name + "-bc_left%";
                 float left = rect.Left;

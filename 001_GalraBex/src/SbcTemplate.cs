@@ -1396,6 +1396,8 @@ namespace GalraBex
                 {
                     fieldNames.Add(field.Name);
                 }
+                // Conditions on the whole page read with the types kept for "<PAGE>".
+                fieldNames.Add("<PAGE>");
 
                 if (this.barcodeData.LoadXml(barcodes, fieldNames))
                 {
