@@ -32,6 +32,21 @@ namespace GalraBex.Tests
                 Assert.Equal(2, back.FolderCount);
                 Assert.True(back.IsFolderEnabled("/tmp/in-a"));
                 Assert.False(back.IsFolderEnabled("/tmp/in-b"));
+
+                // An entry without its enabled mark is skipped; the rest still load.
+                string path = MdxSettings.GetMdxPath() + "\\Settings.xml";
+                File.WriteAllText(path, File.ReadAllText(path).Replace("enabled=\"no\"", ""));
+                back = new MdxSettings();
+                back.Load();
+                Assert.Equal(1, back.FolderCount);
+
+                // An unreadable file, and its backup, is written anew.
+                File.WriteAllText(path, "<splitbarcode");
+                File.WriteAllText(path + ".back", "");
+                settings.Save();
+                back = new MdxSettings();
+                back.Load();
+                Assert.Equal(3, back.Threads);
             }
             finally
             {
@@ -39,6 +54,14 @@ namespace GalraBex.Tests
                 settings.Threads = threads;
                 settings.Save();
             }
+        }
+
+        [Fact]
+        public void TellsWhenAnXmlFileCannotBeWritten()
+        {
+            MyXmlDocument doc = new MyXmlDocument();
+            doc.LoadXml("<a />");
+            Assert.ThrowsAny<IOException>(() => doc.Save(Path.Combine(Temp.Folder(), "missing", "a.xml")));
         }
 
         [Fact]

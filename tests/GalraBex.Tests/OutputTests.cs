@@ -5,6 +5,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml;
 using Aspose.Cells;
 using GalraBex;
 using NPOI.HSSF.UserModel;
@@ -156,12 +157,26 @@ namespace GalraBex.Tests
             byte[] data = File.ReadAllBytes(pdf);
             t.Layouts[0].Prototype = pdf;
             t.Layouts[0].PrototypeData = data;
+            t.Layouts[0].PageShifts = new[] { 0, 0, 1 };
             t.Save(null, false);
             File.Delete(pdf);
 
             SbcTemplate back = new SbcTemplate();
             Assert.Equal("", back.Load(t.Name, ""));
             Assert.Equal(data, back.Layouts[0].PrototypeData);
+            Assert.Equal(new[] { 0, 0, 1 }, back.Layouts[0].PageShifts);
+        }
+
+        [Fact]
+        public void ReadsBarcodeTypesAroundAComment()
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml("<barcodes><associations><!-- kept by hand --><association field-name=\"A\" code-name=\"QR\" /></associations></barcodes>");
+            BarcodeData data = new BarcodeData();
+
+            data.LoadXml(doc.DocumentElement, new HashSet<string> { "A" });
+
+            Assert.Equal(new List<BarcodeType> { BarcodeType.QR }, data.Barcodes["A"]);
         }
     }
 }
