@@ -748,7 +748,9 @@ namespace GalraBex
                     if (res != null)
                     {
                         int n = imageViewer1.Images.Count;
-                        int[] deleted = res.GetDeletedPages(false);
+                        // The removal conditions' pages are kept in the list of pages deleted
+                        // before splitting, so both lists are read.
+                        int[] deleted = res.GetDeletedPages();
                         if (deleted != null && deleted.Length > 0)
                         {
                             // PageShifts[i] is the one-based page number that original page i gets

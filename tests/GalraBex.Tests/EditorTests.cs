@@ -415,6 +415,64 @@ namespace GalraBex.Tests
         }
 
         [Fact]
+        public void MovesSortsAndImportsInTheTemplateTree()
+        {
+            SbcTemplate t = ProcessingTests.Template(Temp.Folder(), "A");
+            t.Save(null, false);
+            using (TemplatesForm form = Open(t.Name, ""))
+            {
+                TreeView tree = Field<TreeView>(form, "treeView1");
+                TreeNode node = tree.Nodes.Cast<TreeNode>().First(n => n.Text == t.Name);
+                TreeNode layout = node.Nodes[0];
+                // Moving a layout up or down leaves it under its template.
+                tree.SelectedNode = layout;
+                Call(form, "moveUpToolStripMenuItem_Click", null, EventArgs.Empty);
+                Call(form, "moveDownToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Same(node, layout.Parent);
+
+                // F2 with nothing selected does nothing.
+                tree.SelectedNode = null;
+                Call(form, "treeView1_KeyDown", tree, new KeyEventArgs(Keys.F2));
+
+                // The sort button puts a moved template back in order.
+                tree.SelectedNode = tree.Nodes[0];
+                Call(form, "moveDownToolStripMenuItem_Click", null, EventArgs.Empty);
+                Field<ToolStripButton>(form, "toolStripButtonSortAsc").PerformClick();
+                string[] names = tree.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
+                Assert.Equal(names.OrderBy(n => n, StringComparer.CurrentCulture), names);
+
+                // A file shorter than the package mark is taken as a single template.
+                string empty = Path.Combine(Temp.Folder(), "test-empty " + Guid.NewGuid().ToString("N") + ".sbcx");
+                File.WriteAllText(empty, "");
+                form.GetType().GetMethod("Import", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null).Invoke(form, new object[] { empty });
+                Assert.True(File.Exists(SbcTemplate.GetFolder() + Path.GetFileName(empty)));
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void ComputesPageShiftsFromTheLoadedPrototype()
+        {
+            SbcTemplate t = Prototype("Invoice");
+            string pdf = Temp.Pdf(2, tf =>
+            {
+                tf.Addbarcode(1, new RectangleF(20, 20, 80, 25), "INV-0042", BarcodeType.Code128);
+                tf.Addbarcode(2, new RectangleF(20, 20, 80, 25), "DROP", BarcodeType.Code128);
+            });
+            t.Layouts[0].Prototype = pdf;
+            t.Layouts[0].PrototypeData = File.ReadAllBytes(pdf);
+            t.Condition.AddCondition(new SbcCondition(false, "DR", "Condition", "DROP", "1-$", "Invoice", false, "", false, 2));
+            t.Save(null, false);
+            using (TemplatesForm form = Open(t.Name, "L1"))
+            {
+                SbcEditor editor = Field<SbcEditor>(form, "sbcEditor1");
+                editor.ComputeShiftPages();
+                Assert.Equal(new[] { 0, 1, 0 }, Field<SbcLayout>(editor, "layout").PageShifts);
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void CopiesALayoutToAnotherTemplate()
         {
             SbcTemplate a = ProcessingTests.Template(Temp.Folder(), "A");
