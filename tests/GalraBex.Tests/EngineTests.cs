@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.IO;
 using GalraBex;
 using Vintasoft.Barcode;
+using Vintasoft.Imaging;
 using Xunit;
 
 namespace GalraBex.Tests
@@ -75,6 +78,8 @@ namespace GalraBex.Tests
             engine.Open(pdf, false, 30, 5);
             engine.StampDocument(1, "Stamped 42", "Arial", 14, new RectangleF(20, 100, 120, 20), 0, 0, 30, Color.Black, false, true, false, true, false, "");
             engine.StampDocument(1, "BC-123", "Arial", 0, new RectangleF(20, 200, 100, 20), 1, 1, 0, Color.Black, false, false, false, false, false, "Code128");
+            // A 2D symbol that is not square sits in the middle of a tall box.
+            engine.StampDocument(1, "PDF-417", "Arial", 0, new RectangleF(110, 20, 90, 160), 1, 1, 0, Color.Black, false, false, false, false, false, "PDF417");
             string stamped = Path.Combine(Temp.Folder(), "stamped.pdf");
             Assert.True(engine.Save(stamped, 30, 5));
             engine.Close();
@@ -82,6 +87,23 @@ namespace GalraBex.Tests
             engine.Open(stamped, false, 30, 5);
             Assert.Contains("Stamped 42", engine.Document.Pages[0].TextRegion.TextContent);
             Assert.Equal("BC-123", engine.GetText(0, new RectangleF(10, 190, 120, 40), new[] { BarcodeType.Code128 }, 300, "f", false, 25, false).GetText());
+            using (VintasoftImage page = engine.Document.Pages[0].Render())
+            {
+                // The printed rows of the box's column, in millimetres from the top.
+                List<float> rows = new List<float>();
+                for (int y = 0; y < page.Height; y++)
+                {
+                    for (int x = page.Width * 150 / 210; x < page.Width * 195 / 210; x++)
+                    {
+                        if (page.Bitmap.GetPixel(x, y).GetBrightness() < 0.5f)
+                        {
+                            rows.Add(y * 297f / page.Height);
+                            break;
+                        }
+                    }
+                }
+                Assert.Equal(100, (rows.First() + rows.Last()) / 2, 0);
+            }
             Assert.False(engine.IsWhitePage(1, 0.01f, false));
             engine.Close();
         }
