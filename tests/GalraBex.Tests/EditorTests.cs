@@ -381,6 +381,11 @@ namespace GalraBex.Tests
                 tree.SelectedNode = cond;
                 Call(ce, "buttonOr_Click", null, EventArgs.Empty);
                 Assert.Equal(2, dirty);
+
+                // With nothing selected, the separator button adds nothing.
+                tree.SelectedNode = null;
+                Call(ce, "buttonSep_Click", null, EventArgs.Empty);
+                Assert.Equal(2, dirty);
                 host.Close();
             }
         }

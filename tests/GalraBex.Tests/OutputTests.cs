@@ -150,6 +150,27 @@ namespace GalraBex.Tests
         }
     
         [Fact]
+        public void ImportsTheAreasOfAnOldPackage()
+        {
+            string folder = Temp.Folder();
+            string pmx = Path.Combine(folder, "old.pmx");
+            File.WriteAllText(pmx, "<splitbarcode-template><!-- old --><conditions><!-- none --></conditions><areas><area name=\"Invoice\" /></areas></splitbarcode-template>");
+            string package = Path.Combine(folder, "old.zip");
+            using (ZipStorer zip = ZipStorer.Create(package, ""))
+            {
+                zip.AddFile(ZipStorer.Compression.Deflate, pmx, "old.pmx", "");
+            }
+            string name = "test-old " + Guid.NewGuid().ToString("N");
+
+            Assert.Equal("", new SbcTemplate().Import(null, package, name));
+
+            SbcTemplate back = new SbcTemplate();
+            Assert.Equal("", back.Load(name, ""));
+            Assert.Equal("Invoice", back.GetFields(true, false)[0].Name);
+            Assert.NotNull(back.Layouts[0].GetArea("Invoice"));
+        }
+
+        [Fact]
         public void KeepsALayoutPrototypeInsideTheTemplateFile()
         {
             SbcTemplate t = ProcessingTests.Template(Temp.Folder(), "A");
