@@ -1187,6 +1187,15 @@ namespace GalraBex
                     // the template are renamed from that old name to the field's name, which is
                     // the last one typed that was not blank or taken; the box shows it again.
                     textBoxField.Text = listBoxFields.SelectedItem.ToString();
+                    // The field's barcode types go with it to the new name.
+                    for (int i = 0; i < comboBoxBc.Items.Count; i++)
+                    {
+                        BcItem bc = (BcItem)comboBoxBc.Items[i];
+                        if (bc.Field == textBoxField.Tag.ToString())
+                        {
+                            comboBoxBc.Items[i] = new BcItem(textBoxField.Text) { Codes = bc.Codes };
+                        }
+                    }
                     conditionsEditor1.UpdateConditions(textBoxField.Tag.ToString(), textBoxField.Text);
                     crtTemplate.RenameField(textBoxField.Tag.ToString(), textBoxField.Text);
                     keyPressed = false;

@@ -397,6 +397,7 @@ namespace GalraBex.Tests
             SbcCondition or = new SbcCondition(false, "", "OR", "", "", "", false, "", false, 2);
             t.Condition.AddCondition(or);
             or.AddCondition(Cond("D", "x", "A"));
+            t.BarcodeData.Barcodes["A"] = new List<BarcodeType> { BarcodeType.QR };
             t.Save(null, false);
             using (TemplatesForm form = Open(t.Name, "L1"))
             {
@@ -417,6 +418,7 @@ namespace GalraBex.Tests
             Assert.Equal(new[] { "X", "B" }, back.GetFields(true, false).Select(f => f.Name));
             Assert.Equal(1, back.Layouts[0].GetArea("X").Page);
             Assert.Equal("X", back.Condition.Conditions[0].Conditions[0].Field);
+            Assert.Equal(new List<BarcodeType> { BarcodeType.QR }, back.BarcodeData.Barcodes["X"]);
         }
 
         [Fact]
