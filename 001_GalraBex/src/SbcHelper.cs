@@ -1997,10 +1997,8 @@ namespace GalraBex
 									lockedFiles.Remove(finalPath.ToLower());
 								}
 							}
-							if (outputPath.ToLower() != finalPath.ToLower())
-							{
-								File.Delete(outputPath);
-							}
+							// Only a temporary file reaches this join, and it is not needed after it.
+							File.Delete(outputPath);
 						}
 						else
 						{
