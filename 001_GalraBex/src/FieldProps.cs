@@ -168,7 +168,6 @@ namespace GalraBex
             if(parent != null)
                 sf = parent.GetSbcField();
 
-            int trim = textBoxTrimEnd.Location.Y-textBoxTrimStart.Location.Y;
 
             labelFr.Enabled = (sf != null) && checkBoxSubstr.Checked;
             numericUpDownFrom.Enabled = (sf != null) && checkBoxSubstr.Checked;

@@ -536,8 +536,6 @@ namespace GalraBex
 
             e.Effect = (files.Length == 0 ? DragDropEffects.None : DragDropEffects.Copy);
 
-            // This start time is not used.
-            DateTime s = DateTime.Now;
 
             // The current control state is pushed into the processor at drop time, so queued files
             // use the settings in effect when they were dropped, not those shown when they come

@@ -120,7 +120,7 @@ namespace GalraBex
 			{
 				// Returns a new array each time, so changing the array leaves this condition's
 				// children unchanged; add children through AddCondition instead.
-				return (SbcCondition[])this.conditions.ToArray();
+				return this.conditions.ToArray();
 			}
 			set
 			{

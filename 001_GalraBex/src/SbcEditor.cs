@@ -342,9 +342,6 @@ namespace GalraBex
 
         private void PageDown()
         {
-            int dx = this.imageViewer1.HorizontalScroll.Value;
-            int dy = this.imageViewer1.VerticalScroll.Value;
-
             // FocusedIndex + 2 is the next page in one-based numbering; SelectPage clamps at the
             // last page.
             SelectPage(imageViewer1.FocusedIndex + 2);
@@ -2561,7 +2558,7 @@ namespace GalraBex
                     }
                     if (rect.Left < 0)
                     {
-                        rct = (int)rect.Left;
+                        rct = rect.Left;
                     }
                     if (rect0.Bottom > imageViewer1.ClientRectangle.Height)
                     {
@@ -2893,7 +2890,6 @@ namespace GalraBex
                 NormalizeAnnotation(a);
             }
 
-            int rot = NormalizeRotation(a.Page.Rotate);
             string res = "";
             string coords = "";
             SbcField f = GetArea(a.Name);

@@ -1402,7 +1402,7 @@ namespace GalraBex
 													{
 														stamp.StampValue = stampText;
 													}
-													stampEngine.StampDocument(stampPage, stampText, stamp.StampFont, stamp.StampFontSize, stamp.Rect, stamp.StampAlign, stamp.StampVertAlign, (float)stamp.StampAngle, stamp.StampForeColor, stamp.StampOutline, stamp.StampBold, stamp.StampItalic, stamp.StampUnderline, stamp.StampStrikeout, stamp.StampBarCode);
+													stampEngine.StampDocument(stampPage, stampText, stamp.StampFont, stamp.StampFontSize, stamp.Rect, stamp.StampAlign, stamp.StampVertAlign, stamp.StampAngle, stamp.StampForeColor, stamp.StampOutline, stamp.StampBold, stamp.StampItalic, stamp.StampUnderline, stamp.StampStrikeout, stamp.StampBarCode);
 												}
 												catch (Exception ex)
 												{

@@ -58,7 +58,7 @@ namespace GalraBex
         private Panel panelText;
         public void SetAreas(string[] areas)
 		{
-			this.areas = areas;;
+			this.areas = areas;
 		}
 
 		TemplateControl parent;
@@ -189,7 +189,7 @@ namespace GalraBex
 			// The angle is set under its own mask as well as under enableEvents.
 			// numericUpDownAngle_ValueChanged checks both flags.
 			maskAngle = true;
-			this.numericUpDownAngle.Value = (decimal)field.StampAngle;
+			this.numericUpDownAngle.Value = field.StampAngle;
 			maskAngle = false;
 
 			// The stored barcode name is matched against each listed type's ToString(). If the
@@ -218,7 +218,7 @@ namespace GalraBex
 		/// </summary>
 		private void LoadBarcodes()
 		{
-			Vintasoft.Barcode.BarcodeType selected = (Vintasoft.Barcode.BarcodeType)0;
+			Vintasoft.Barcode.BarcodeType selected = Vintasoft.Barcode.BarcodeType.None;
 			
 			if (this.comboBoxBarcodes.SelectedItem != null)
 			{

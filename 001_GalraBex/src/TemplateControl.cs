@@ -750,7 +750,7 @@ namespace GalraBex
             // reloading the field while it is being renamed.
             disableListEvent = true;
             SbcField f = (SbcField)listBoxFields.Items[listBoxFields.SelectedIndex];
-            string perc = f.Name;
+
             // The trailing "-" limits the replace to whole area names followed by a suffix. For
             // example, "%AREA-A-" does not match inside "%AREA-AB-bc_read%".
             string oldName = "%AREA-" + f.Name + "-";
@@ -780,8 +780,7 @@ namespace GalraBex
         {
             if (listBoxFields.SelectedIndex < 0)
                 return null;
-            SbcField field = (SbcField)(listBoxFields.Items[listBoxFields.SelectedIndex]);
-            return field;
+            return (SbcField)listBoxFields.Items[listBoxFields.SelectedIndex];
         }
 
         private void conditionsEditor1_Dirty()
@@ -850,7 +849,7 @@ namespace GalraBex
                 else
                 {
                     bctp.Codes.Clear();
-                    bctp.Codes.Add((BarcodeType)32L);
+                    bctp.Codes.Add(BarcodeType.Code128);
                 }
             }
             // The check boxes are refreshed for the selected entry after all entries have their
@@ -889,7 +888,6 @@ namespace GalraBex
             if (listBoxFields.SelectedIndex >= 0)
             {
                 Cursor = Cursors.WaitCursor;
-                SbcField field = (SbcField)(listBoxFields.Items[listBoxFields.SelectedIndex]);
                 Cursor = Cursors.Default;
             }
             SetDirty();

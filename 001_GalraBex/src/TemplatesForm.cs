@@ -1859,7 +1859,7 @@ namespace GalraBex
         private void toolStripButtonClose_Paint(object sender, PaintEventArgs e)
         {
             ToolStripButton t = (ToolStripButton)sender;
-            ControlPaint.DrawBorder(e.Graphics, new Rectangle(0, 0, (int)(t.Width * 1), (int)(t.Height * 1)), Color.Black, ButtonBorderStyle.Solid);
+            ControlPaint.DrawBorder(e.Graphics, new Rectangle(0, 0, t.Width, t.Height), Color.Black, ButtonBorderStyle.Solid);
         }
     }
 }

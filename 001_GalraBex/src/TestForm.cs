@@ -534,7 +534,7 @@ namespace GalraBex
 
 		private void panelSplit_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
-			var h = DrawSplits(e.Graphics, false);
+			DrawSplits(e.Graphics, false);
 		}
 
 		private void buttonClose_Click(object sender, EventArgs e)

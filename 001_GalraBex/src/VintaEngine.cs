@@ -66,7 +66,6 @@ namespace GalraBex
 
 		public void Close()
 		{
-			DateTime start = DateTime.Now;
 			if (pdf != null)
 			{
 				pdf.Dispose();
@@ -83,9 +82,7 @@ namespace GalraBex
 		}
 
 		public PdfDocument Open(string pdfPath, bool autorotate, int timeout, int retries)
-		{            
-			DateTime start = DateTime.Now;
-
+		{
 			// Open clears the previous document, cached barcodes and the stream first, so only one
 			// document is held at a time.
 			Close();
@@ -161,7 +158,6 @@ namespace GalraBex
 				pdf.SaveChanges(compressedContentStream);
 				pdfdata = compressedContentStream.ToArray();
 			}
-			DateTime start0 = DateTime.Now;
 			// A document with no pages writes no file but still returns true.
 			if (pdf.Pages.Count > 0)
 			{
@@ -543,7 +539,6 @@ namespace GalraBex
 
 		void Autorotate(PdfDocument pdf)
 		{
-			DateTime start = DateTime.Now;
 			AutoTextOrientationCommand otc = new AutoTextOrientationCommand();            
             DeskewCommand dsc = new DeskewCommand();            
             LineRemovalCommand lrc = new LineRemovalCommand();
@@ -603,8 +598,6 @@ namespace GalraBex
 
 		public PdfDocument Open(Stream pdfContent, bool autorotate)
 		{
-			DateTime start = DateTime.Now;
-
 			Close();
 			pdf = new PdfDocument(pdfContent);
 
@@ -622,7 +615,6 @@ namespace GalraBex
             // Keys are 0-based page indexes, the same ones GetBarcodeText uses.
             for (Int32 i = 0; i < pdf.Pages.Count; i++)
 			{
-				DateTime start = DateTime.Now;
 				barcodeData[i] = GetBarcodesData(i, barcodes, auto, scan, pageImage);
 			}
 		}
@@ -650,7 +642,7 @@ namespace GalraBex
 			Resolution rsol = pdf.RenderingSettings.Resolution;
 			// The document's render resolution is set to 300 dpi for barcode reading and restored
 			// before returning.
-			pdf.RenderingSettings.Resolution = new Resolution((Single)300, (Single)300);
+			pdf.RenderingSettings.Resolution = new Resolution(300, 300);
 
 			Single hsol = 300;
 			Single vsol = 300;
@@ -665,30 +657,28 @@ namespace GalraBex
 				// so it is not rendered again.
 				if (pg.IsImageOnly)
 				{
-					im = (VintasoftImage)pg.BackgroundImage.GetImage();
-                    RectangleF rs = ConvertRectangleFromImageSpaceToPageSpace(new RectangleF(0, 0, im.Width, im.Height), pg.DefaultResolution, pg);
-                    hsol = (float) pg.DefaultResolution.Horizontal;
-					vsol = (float) pg.DefaultResolution.Vertical;
+					im = pg.BackgroundImage.GetImage();
+                    hsol = pg.DefaultResolution.Horizontal;
+					vsol = pg.DefaultResolution.Vertical;
 				}
 				else
 				{
                     var imgs = pg.GetImages();
-                    var resources = pg.GetResources();
 					if (imgs.Length == 1)
 					{
                         PdfImageResource img = imgs[0];
-                        VintasoftImage bim = (VintasoftImage)img.GetImage();
+                        VintasoftImage bim = img.GetImage();
                         RectangleF rs = ConvertRectangleFromImageSpaceToPageSpace(new RectangleF(0, 0, bim.Width, bim.Height), pg.DefaultResolution, pg);
-						Single hr = (float) rs.Width / (float)pg.Size.Width;
-						Single vr = (float) rs.Height / (float)pg.Size.Height;
+						Single hr = rs.Width / pg.Size.Width;
+						Single vr = rs.Height / pg.Size.Height;
 						// A single embedded image is used only if its placed size is within 10% of
 						// the page on both axes. Example: a 600 pt wide image on a 612 pt page
 						// gives 0.98, which is accepted.
 						if (0.9f < hr && hr < 1.1f && 0.9f < vr && vr < 1.1f)
 						{
 							im = bim;
-							hsol = (float)pg.DefaultResolution.Horizontal;
-							vsol = (float)pg.DefaultResolution.Vertical;
+							hsol = pg.DefaultResolution.Horizontal;
+							vsol = pg.DefaultResolution.Vertical;
 						}
 						else
 						{
@@ -699,7 +689,7 @@ namespace GalraBex
 			}
 			if (im == null)
 			{
-				im = (VintasoftImage)pg.Render();
+				im = pg.Render();
 			}
 			using (BarcodeReader br = new BarcodeReader())
 			{
@@ -718,7 +708,6 @@ namespace GalraBex
 
 				using (VintasoftBitmap ibm = im.GetAsVintasoftBitmap())
 				{
-					DateTime start2 = DateTime.Now;
 					IBarcodeInfo[] bcs = br.ReadBarcodes(ibm);
 
 					foreach (IBarcodeInfo bc in bcs)
@@ -726,7 +715,7 @@ namespace GalraBex
 						BCData r = new BCData();
 						r.Type = bc.BarcodeType;
 						r.Text = bc.Value;
-						RectangleF rect = new RectangleF(bc.Region.Rectangle.X, bc.Region.Rectangle.Y, bc.Region.Rectangle.Width, (float)bc.Region.Rectangle.Height);
+						RectangleF rect = bc.Region.Rectangle;
 
 						// Pixel positions are converted to points by dividing by the dpi and
 						// multiplying by 72. Example: x = 300 px at 300 dpi gives 72 pt. The
@@ -748,14 +737,11 @@ namespace GalraBex
 		{
 			BarcodeResults results = new BarcodeResults();
 
-			PdfPage pg = pdf.Pages[page];
-			SizeF size = pg.Size;
-
 			RectangleF newRect = new RectangleF(rect.X / 25.4f * 72, rect.Y / 25.4f * 72, rect.Width / 25.4f * 72, rect.Height / 25.4f * 72);
 			
 			// Barcodes are read once per page and reused for every field on that page until Close
 			// or CreateBarcodeData clears them.
-			if (barcodeData.ContainsKey(page) == false)
+			if (!barcodeData.ContainsKey(page))
 			{
                 barcodeData[page] = GetBarcodesData(page, barcodes, auto, scan, pageImage); 
 			}
@@ -764,8 +750,7 @@ namespace GalraBex
 			{
 				// Only barcodes lying fully inside the field rectangle (converted from mm to
 				// points) are returned. Partial overlaps are ignored.
-				bool contains = newRect.Contains(b.Rectangle);
-				if (contains)
+				if (newRect.Contains(b.Rectangle))
 				{
 					// A type listed twice in barcodes adds the same barcode twice.
 					foreach(BarcodeType type in barcodes)
@@ -832,12 +817,8 @@ namespace GalraBex
 		{
 			BarcodeResults results = new BarcodeResults();
 
-			RectangleF origrect = rect;
-
 			if (pdf != null && page >= 0 && page < pdf.Pages.Count)
 			{
-				SizeF pgSize = new SizeF(pdf.Pages[page].Size.Width * 25.4f / 72f, pdf.Pages[page].Size.Height * 25.4f / 72f);
-
 				if (barcodes != null && barcodes.Length > 0)
 				{
                     results = GetBarcodeText(page, rect, barcodes, resolution, field, auto, scan, pageImage);

@@ -353,7 +353,6 @@ namespace Vintasoft.Imaging.Pdf.Tree
         public bool IsImageOnly { get { return false; } }
         public PdfImageResource BackgroundImage { get { return null; } }
         public PdfImageResource[] GetImages() { return new PdfImageResource[0]; }
-        public PdfResources GetResources() { return new PdfResources(); }
 
         public PdfGraphics GetGraphics()
         {
@@ -442,7 +441,6 @@ namespace Vintasoft.Imaging.Pdf.Tree
         public VintasoftImage GetImage() { return null; }
     }
 
-    public class PdfResources { }
 
     /// <summary>Compiles only (renderer subclasses that are never created).</summary>
     public class PdfFormXObjectResource { }
