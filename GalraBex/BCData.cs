@@ -7,9 +7,9 @@ namespace GalraBex
     /// </summary>
     public class BCData
     {
-        public Vintasoft.Barcode.BarcodeType Type = 0;
+        public Vintasoft.Barcode.BarcodeType Type = Vintasoft.Barcode.BarcodeType.None;
         public string Text = "";
         public System.Drawing.RectangleF Rectangle = System.Drawing.RectangleF.Empty;
-        public Vintasoft.Barcode.ScanDirection Direction = 0;
+        public Vintasoft.Barcode.ScanDirection Direction = Vintasoft.Barcode.ScanDirection.None;
     }
 }

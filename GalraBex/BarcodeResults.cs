@@ -46,13 +46,13 @@ namespace GalraBex
         public Vintasoft.Barcode.BarcodeType GetType (int index)
         {
             if (index < 0 || index > types.Count - 1)
-                return 0;
+                return BarcodeType.None;
             return types[index];
         }
         public Vintasoft.Barcode.ScanDirection GetDirection (int index)
         {
             if (index < 0 || index > directions.Count - 1)
-                return 0;
+                return ScanDirection.None;
             return directions[index];
         }
         public System.Drawing.RectangleF GetRectangle (int index)
@@ -71,8 +71,8 @@ namespace GalraBex
         public void AddText (string text)
         {
             texts.Add(text);
-            directions.Add(0);
-            types.Add(0);
+            directions.Add(ScanDirection.None);
+            types.Add(BarcodeType.None);
             rectangles.Add(System.Drawing.Rectangle.Empty);
         }
         public void Clear ()

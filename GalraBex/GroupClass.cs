@@ -159,9 +159,9 @@ namespace GalraBex
         internal string template = "";
         internal string layout = "";
 
-        internal ErrorData(string vsName, string userName, string template, string layout)
+        internal ErrorData(string wsName, string userName, string template, string layout)
         {
-            wsName = vsName;
+            this.wsName = wsName;
             this.userName = userName;
             this.template = template;
             this.layout = layout;
