@@ -750,7 +750,6 @@ namespace GalraBex
             // reloading the field while it is being renamed.
             disableListEvent = true;
             SbcField f = (SbcField)listBoxFields.Items[listBoxFields.SelectedIndex];
-
             // The trailing "-" limits the replace to whole area names followed by a suffix. For
             // example, "%AREA-A-" does not match inside "%AREA-AB-bc_read%".
             string oldName = "%AREA-" + f.Name + "-";
